@@ -17,7 +17,7 @@ public class CuaDrag : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D col)
     {
         // Chops only when the "cua" check passes and the tree has coTheChat.
-        if(NhaKhoManager.Instance.checkKhoHangHoa("cua") && col.GetComponent<Cay>()!=null && col.GetComponent<Cay>().coTheChat)
+        if(NhaKhoManager.Instance.checkKhoHangHoa("cua", -1) && col.GetComponent<Cay>()!=null && col.GetComponent<Cay>().coTheChat)
         {
             // This is written on the loaded prefab, so the spawned stump takes the tree's sorting
             // order.
@@ -29,7 +29,7 @@ public class CuaDrag : MonoBehaviour
 
 
             col.GetComponent<Cay>().chatCay();
-            NhaKhoManager.Instance.addItem("cua");
+            NhaKhoManager.Instance.addItem("cua", -1);
             // Both sprites are hidden at once; the saw object itself is removed after 2 s.
             Destroy(gameObject, 2);
         }
