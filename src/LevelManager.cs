@@ -74,7 +74,6 @@ public class LevelManager : MonoBehaviour
         while (total <= totalE)
         {
             maxExpAtCurrentLevel = max + increase_amout;
-            max = maxExpAtCurrentLevel;
 
             increase_amout += 20; /* increase next level's max exp */
             level++; /* increase level */

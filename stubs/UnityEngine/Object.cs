@@ -32,6 +32,10 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float t = 0f) => Player.Destroy(obj, t);
 
+        public static T[] FindObjectsOfType<T>() where T : Object
+            => Player.objects.Where(g => !g.destroyed && g.activeInHierarchy && !g.IsTemplate)
+                .SelectMany(g => g.components.OfType<T>()).Where(c => !c.destroyed).ToArray();
+
         public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null, true, null);
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
             => Instantiate(original, parent, worldPositionStays, null);

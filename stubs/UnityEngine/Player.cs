@@ -58,7 +58,7 @@ namespace UnityEngine
             var method = Find(m.GetType(), name);
             if (method == null) return;
             try { method.Invoke(m, method.GetParameters().Length == 1 ? new[] { arg } : null); }
-            catch (TargetInvocationException e) { LogError(e.InnerException); }
+            catch (TargetInvocationException e) { LogError(m.name + ": " + e.InnerException); }
         }
 
         internal static void SendToObject(GameObject g, string name, object arg = null)
@@ -118,7 +118,7 @@ namespace UnityEngine
             {
                 bool more;
                 try { more = r.stack.Peek().MoveNext(); }
-                catch (Exception e) { LogError(e); more = false; r.stack.Clear(); }
+                catch (Exception e) { LogError(r.owner.name + ": " + e); more = false; r.stack.Clear(); }
                 if (!more) { if (r.stack.Count > 0) r.stack.Pop(); continue; }
                 object y = r.stack.Peek().Current;
                 if (y is IEnumerator nested) { r.stack.Push(nested); continue; }

@@ -1,0 +1,44 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts the host's scenes on a fresh data folder and plays its commands frame by frame, without waiting for the clock.</summary>
+public static class Host
+{
+    public static void Start(string scene = "Game")
+    {
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "farm-tests", Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+        Time.timeScale = 1;
+        Restart(scene);
+    }
+
+    /// <summary>Loads the scene again on the same data folder, as a second run of the game would.</summary>
+    public static void Restart(string scene = "Game")
+    {
+        Scenes.Register();
+        SceneManager.LoadScene(scene);
+        Run(0.05);
+    }
+
+    public static void Run(double seconds)
+    {
+        for (double t = 0; t < seconds; t += 1.0 / 30) Time.Step(1f / 30);
+    }
+
+    public static void Do(params string[] commands)
+    {
+        foreach (var c in commands)
+        {
+            double wait = Program.Play(c);
+            while (Input.Busy) Time.Step(1f / 30);
+            Run(Math.Max(wait, 0.05));
+        }
+    }
+
+    public static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
+}
