@@ -13,6 +13,7 @@ public static partial class Scenes
 {
     public static GameManagment gm;
     static Transform canvas, menus;
+    static GameObject shop;
 
     public static void Register()
     {
@@ -34,6 +35,7 @@ public static partial class Scenes
         Obj("EventSystem").AddComponent<EventSystem>();
         gm = Obj("GameManagment").AddComponent<GameManagment>();
         Core();
+        Shop();
     }
 
     // ---------- helpers ----------
@@ -148,7 +150,7 @@ public static partial class Scenes
         canvas = canvasObj.transform;
         gm.stableCanvas = canvasObj;
         var hud = Ui("HUD", canvas);
-        var shop = Ui("Shop", canvas);
+        shop = Ui("Shop", canvas);
         shop.SetActive(false);
         var shopButton = Btn("ShopButton", canvas, 560, -300);
         var panels = Ui("Panels", canvas);
@@ -265,7 +267,7 @@ public static partial class Scenes
         var plots = new OnGroundItem[9];
         for (int i = 0; i < 9; i++)
         {
-            var plot = Obj("StartPlot" + (i + 1), startPlots.transform, -1 + i % 3, 14 + i / 3, -1);
+            var plot = Obj("StartPlot" + (i + 1), startPlots.transform, i % 3, 14 + i / 3, -1);
             plot.SetActive(false);
             plot.AddComponent<tutorItem>();
             plots[i] = Plot(plot).GetComponent<OnGroundItem>();

@@ -47,6 +47,7 @@ namespace UnityEngine
             GameObject source = original is Component c ? c.gameObject : (GameObject)(Object)original;
             var map = new Dictionary<Object, Object>();
             GameObject copy = Cloner.Clone(source, map);
+            copy.name = source.name + "(Clone)";
             Transform t = copy.transform;
             if (parent != null)
             {
