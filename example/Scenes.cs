@@ -19,7 +19,8 @@ public static partial class Scenes
     {
         SceneManager.AddScene("Splash", Splash);
         SceneManager.AddScene("Game", Game);
-        Resources.Add("xaydungeffect", Effect("xaydungeffect"));
+        foreach (var effect in new[] { "xaydungeffect", "cayLon", "thuhoachluaeffect" })
+            Resources.Add(effect, Effect(effect));
     }
 
     static void Splash()
@@ -36,6 +37,7 @@ public static partial class Scenes
         gm = Obj("GameManagment").AddComponent<GameManagment>();
         Core();
         Shop();
+        Crops();
     }
 
     // ---------- helpers ----------

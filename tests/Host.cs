@@ -40,5 +40,20 @@ public static class Host
         }
     }
 
+    /// <summary>Buys an item in the shop and drops it at x, y.</summary>
+    public static void Buy(string item, string x, string y)
+    {
+        Do("click ShopButton", "press " + item, "move " + x + " " + y, "up", "wait 1");
+        Assert.Null(GameObject.Find("Shop"));
+    }
+
+    /// <summary>Buys a plot at x, y and finishes its building with diamonds.</summary>
+    public static DatTrongCay Plot(string x, string y)
+    {
+        Buy("dattrongcay", x, y);
+        Do("wait 1", "tap " + x + " " + y, "click SpeedUp", "wait 1");
+        return Physics2D.Raycast(new Vector2(float.Parse(x), float.Parse(y)), Vector2.up, 0).collider.GetComponent<DatTrongCay>();
+    }
+
     public static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
 }

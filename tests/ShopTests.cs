@@ -7,18 +7,12 @@ public class ShopTests
     static OnGroundItem[] Bought(string itemName)
         => Object.FindObjectsOfType<OnGroundItem>().Where(i => i.itemName == itemName && i.daMua && !i.name.StartsWith("StartPlot")).ToArray();
 
-    static void Buy(string item, string x, string y)
-    {
-        Host.Do("click ShopButton", "press " + item, "move " + x + " " + y, "up", "wait 1");
-        Assert.Null(GameObject.Find("Shop"));
-    }
-
     [Fact]
     public void APlacedPlotIsChargedListedAndRebuiltWhereItWasLeft()
     {
         Host.Start();
         Host.Run(7);
-        Buy("dattrongcay", "4", "14");
+        Host.Buy("dattrongcay", "4", "14");
         Assert.Equal(950, Currency.Instance.Gold);
         var plot = Assert.Single(Bought("dattrongcay"));
         Assert.StartsWith("dattrongcay@", plot.saveName);
@@ -38,19 +32,19 @@ public class ShopTests
         Host.Start();
         Host.Run(7);
         Currency.Instance.addGold(-960);
-        Buy("dattrongcay", "4", "14");
+        Host.Buy("dattrongcay", "4", "14");
         Assert.Empty(Bought("dattrongcay"));
         Assert.Equal(40, Currency.Instance.Gold);
 
         Currency.Instance.addGold(960);
-        Buy("dattrongcay", "-3", "18");
+        Host.Buy("dattrongcay", "-3", "18");
         Assert.Empty(Bought("dattrongcay"));
         Assert.Equal(1000, Currency.Instance.Gold);
 
         for (int i = 0; i < 12; i++) NhaKhoManager.Instance.addUnsavableItem("dattrongcay");
         Host.Do("click ShopButton");
         Assert.Equal("12/12", Host.Text("dattrongcayCount"));
-        Buy("dattrongcay", "4", "17");
+        Host.Buy("dattrongcay", "4", "17");
         Assert.Empty(Bought("dattrongcay"));
         Assert.Equal(1000, Currency.Instance.Gold);
     }

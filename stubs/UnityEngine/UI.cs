@@ -21,7 +21,13 @@ namespace UnityEngine.Events
     {
         List<Delegate> calls = new List<Delegate>();
         public void AddListener(UnityAction<T0> call) => calls.Add(call);
-        public void Invoke(T0 arg) { foreach (UnityAction<T0> c in calls.ToList()) c(arg); }
+        /// <summary>A call that takes no argument, as the inspector can wire one.</summary>
+        public void AddListener(UnityAction call) => calls.Add(call);
+        public void Invoke(T0 arg)
+        {
+            foreach (var c in calls.ToList())
+                if (c is UnityAction<T0> withArg) withArg(arg); else ((UnityAction)c)();
+        }
     }
 }
 
@@ -86,6 +92,7 @@ namespace UnityEngine.EventSystems
 
         internal void Run(EventTriggerType type, BaseEventData data)
         {
+            if (!isActiveAndEnabled) return;
             foreach (var e in triggers.Where(e => e.eventID == type).ToList()) e.callback.Invoke(data);
         }
     }
