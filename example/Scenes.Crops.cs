@@ -27,9 +27,8 @@ public static partial class Scenes
             icon.showInfo = (RectTransform)info.transform;
             var count = icon.GetComponent<HienThiSoLuong>();
             stock.tenItem = ten;
-            count.showText = stock.showText = Label(ten + "Count", icon.transform, 0, 40);
-            count.kimcuong = stock.kimcuong = Ui(ten + "Diamond", icon.transform, 30, 40).AddComponent<Image>();
-            count.kimcuong.gameObject.SetActive(false);
+            stock.showText = count.showText;
+            stock.kimcuong = count.kimcuong;
         }
 
         var sickle = Template("Sickle");
@@ -48,7 +47,14 @@ public static partial class Scenes
         var icon = Btn(name, parent, x);
         var drag = icon.gameObject.AddComponent<SmallUIDrag>();
         drag.prefab = prefab;
-        if (stock != null) icon.gameObject.AddComponent<HienThiSoLuong>().tenItem = stock;
+        if (stock != null)
+        {
+            var count = icon.gameObject.AddComponent<HienThiSoLuong>();
+            count.tenItem = stock;
+            count.showText = Label(name + "Count", icon.transform, 0, 40);
+            count.kimcuong = Ui(name + "Diamond", icon.transform, 30, 40).AddComponent<Image>();
+            count.kimcuong.gameObject.SetActive(false);
+        }
         icon.gameObject.AddComponent<LevelRequireManager>().levelRequire = level;
         var trigger = icon.gameObject.AddComponent<EventTrigger>();
         Entry(trigger, EventTriggerType.PointerDown, drag.MouseDown);

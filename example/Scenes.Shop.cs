@@ -4,6 +4,8 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
+    static Transform farmPage, animalPage;
+
     /// <summary>The shop's pages with their item buttons, the decorations and the timer panel that ground items show while they build.</summary>
     static void Shop()
     {
@@ -12,19 +14,24 @@ public static partial class Scenes
         close.AddComponent<CloseShopBtn>().ocs = canvas.GetComponent<OpenCloseShop>();
 
         var tabs = Ui("Tabs", shop.transform, 0, 250);
-        var farmTab = Btn("FarmTab", tabs.transform, -100, 0);
-        var decorTab = Btn("DecorTab", tabs.transform, 100, 0);
-        var farmPage = Ui("FarmPage", shop.transform);
-        var decorPage = Ui("DecorPage", shop.transform);
-        decorPage.SetActive(false);
         var swap = tabs.AddComponent<OptionsSwap>();
         swap.butnImages = Sprites(2);
-        swap.buttons = new List<Button> { farmTab, decorTab };
-        swap.panels = new List<GameObject> { farmPage, decorPage };
-        farmTab.onClick.AddListener(() => swap.choose(farmTab));
-        decorTab.onClick.AddListener(() => swap.choose(decorTab));
+        swap.buttons = new List<Button>();
+        swap.panels = new List<GameObject>();
+        foreach (var page in new[] { "Farm", "Animal", "Decor" })
+        {
+            var tab = Btn(page + "Tab", tabs.transform, -150 + 150 * swap.buttons.Count, 0);
+            tab.onClick.AddListener(() => swap.choose(tab));
+            swap.buttons.Add(tab);
+            var panel = Ui(page + "Page", shop.transform);
+            panel.SetActive(swap.panels.Count == 0);
+            swap.panels.Add(panel);
+        }
+        farmPage = swap.panels[0].transform;
+        animalPage = swap.panels[1].transform;
+        var decorPage = swap.panels[2];
 
-        ShopButton("dattrongcay", farmPage.transform, -450, gm.datTrongCayPrefab.gameObject, 50, 1);
+        ShopButton("dattrongcay", farmPage, -450, gm.datTrongCayPrefab.gameObject, 50, 1);
 
         var decorPages = new[] { Ui("DecorPage1", decorPage.transform), Ui("DecorPage2", decorPage.transform) };
         decorPages[1].SetActive(false);

@@ -19,7 +19,7 @@ public static partial class Scenes
     {
         SceneManager.AddScene("Splash", Splash);
         SceneManager.AddScene("Game", Game);
-        foreach (var effect in new[] { "xaydungeffect", "cayLon", "thuhoachluaeffect" })
+        foreach (var effect in new[] { "xaydungeffect", "cayLon", "thuhoachluaeffect", "Phaono" })
             Resources.Add(effect, Effect(effect));
     }
 
@@ -38,6 +38,7 @@ public static partial class Scenes
         Core();
         Shop();
         Crops();
+        Animals();
     }
 
     // ---------- helpers ----------

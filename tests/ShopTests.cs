@@ -44,7 +44,8 @@ public class ShopTests
         for (int i = 0; i < 12; i++) NhaKhoManager.Instance.addUnsavableItem("dattrongcay");
         Host.Do("click ShopButton");
         Assert.Equal("12/12", Host.Text("dattrongcayCount"));
-        Host.Buy("dattrongcay", "4", "17");
+        Host.Do("press dattrongcay", "move 4 17", "up", "wait 1");
+        Assert.True(GameObject.Find("Shop"));
         Assert.Empty(Bought("dattrongcay"));
         Assert.Equal(1000, Currency.Instance.Gold);
     }

@@ -120,7 +120,8 @@ namespace UnityEngine.EventSystems
         internal void Press(GameObject element)
         {
             pressed = element;
-            currentSelectedGameObject = Nearest(element, g => g.GetComponent<UI.Selectable>())?.gameObject;
+            var selectable = Nearest(element, g => g.GetComponent<UI.Selectable>());
+            currentSelectedGameObject = selectable != null && selectable.interactable && selectable.isActiveAndEnabled ? selectable.gameObject : null;
             var data = new PointerEventData();
             var handler = Nearest(element, g => g.components.Any(c => c is IPointerDownHandler) ? g : null);
             if (handler == null) return;
