@@ -39,6 +39,7 @@ public static partial class Scenes
         Shop();
         Crops();
         Animals();
+        Machines();
     }
 
     // ---------- helpers ----------

@@ -80,7 +80,7 @@ public class SanPhamCanLam : MonoBehaviour, ISU
     public bool nhanSP()
     {
         // Fails without side effects when the output would exceed warehouse capacity.
-        if (NhaKhoManager.Instance.getItem(tenSanPham) + slThanhPham <= NhaKhoManager.Instance.SucChuaNhaChua)
+        if (NhaKhoManager.Instance.getCurrentTotalItemNhaChua() + slThanhPham <= NhaKhoManager.Instance.SucChuaNhaChua)
         {
             NhaKhoManager.Instance.addItem(tenSanPham, slThanhPham);
             LevelManager.Instance.addExp(exp);
