@@ -40,6 +40,7 @@ public static partial class Scenes
         Crops();
         Animals();
         Machines();
+        Selling();
     }
 
     // ---------- helpers ----------
