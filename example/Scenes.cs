@@ -14,6 +14,7 @@ public static partial class Scenes
     public static GameManagment gm;
     static Transform canvas, menus;
     static GameObject shop;
+    static NhaKhoManager kho;
 
     public static void Register()
     {
@@ -21,6 +22,9 @@ public static partial class Scenes
         SceneManager.AddScene("Game", Game);
         foreach (var effect in new[] { "xaydungeffect", "cayLon", "thuhoachluaeffect", "Phaono" })
             Resources.Add(effect, Effect(effect));
+        var stump = Template("donggo");
+        stump.AddComponent<SpriteRenderer>();
+        Resources.Add("donggo", stump);
     }
 
     static void Splash()
@@ -41,6 +45,8 @@ public static partial class Scenes
         Animals();
         Machines();
         Selling();
+        Storage();
+        Trees();
     }
 
     // ---------- helpers ----------
@@ -180,7 +186,7 @@ public static partial class Scenes
         Label("UpgradePromptText", prompt.transform);
 
         var managers = Obj("Managers");
-        var kho = managers.AddComponent<NhaKhoManager>();
+        kho = managers.AddComponent<NhaKhoManager>();
         kho.khoLuongUI = siloPanel;
         kho.nhaChuaUI = barnPanel;
         kho.upgradeKhoLuong = prompt;

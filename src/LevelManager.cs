@@ -48,6 +48,7 @@ public class LevelManager : MonoBehaviour
         // total, so it lands correctly.
         if (expAtCurrentLevel >= maxExpAtCurrentLevel)
         {
+            Until._showQC();
             NhaKhoManager.Instance.setupLevel(Level + 1);
             levelAndExp(totalExp);
             thongBaoLenLevel.GetComponentInChildren<Text>().text = "Congratulations! You're at level " + level + "!";
