@@ -95,6 +95,8 @@ public static partial class Scenes
             tree.id = i;
             tree.coTheChat = !small;
             tree.checkvitri = Obj("Warning", g.transform, 0, 1);
+            tree.checkvitri.AddComponent<SpriteRenderer>();
+            tree.checkvitri.AddComponent<TakeSortingOrder>().parentSpr = g.GetComponent<SpriteRenderer>();
             tree.checkvitri.SetActive(false);
             g.AddComponent<CayHoangDa>().cayNho = small;
         }

@@ -20,6 +20,8 @@ public static partial class Scenes
     {
         SceneManager.AddScene("Splash", Splash);
         SceneManager.AddScene("Game", Game);
+        SceneManager.AddScene("Thank", () => Obj("Thanks").AddComponent<Thanks>());
+        Resources.Add("BoxExit", ExitBox());
         foreach (var effect in new[] { "xaydungeffect", "cayLon", "thuhoachluaeffect", "Phaono" })
             Resources.Add(effect, Effect(effect));
         var stump = Template("donggo");
@@ -47,6 +49,7 @@ public static partial class Scenes
         Selling();
         Storage();
         Trees();
+        Extras();
     }
 
     // ---------- helpers ----------
@@ -127,6 +130,7 @@ public static partial class Scenes
         Box<BoxCollider2D>(check, size - 0.2f, size - 0.2f, true);
         var selection = Obj("Selection", g.transform);
         selection.AddComponent<SpriteRenderer>();
+        selection.AddComponent<SelectItem>();
         selection.SetActive(false);
         var construction = Obj("Construction", g.transform);
         construction.AddComponent<MeshRenderer>();
