@@ -1,19 +1,14 @@
+using System.Linq;
 using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    static readonly string[] goods =
-    {
-        "lua", "ngo", "dau", "mia", "carot", "khoai", "duahau", "bingo", "taga", "tabo", "taheo", "tacuu",
-        "trungga", "thitga", "suabo", "thitbo", "thitheo", "longcuu", "heonuong", "bonuong", "ganuong", "duongnau", "duongtrang",
-        "banhmy", "banhkhoai", "banhquy", "banhbo", "banhkem", "banhphomai", "riu", "cua",
-    };
-
     /// <summary>The roadside stall with its crates and visitors, the boat's customers, the truck and their sell dialog.</summary>
     static void Selling()
     {
+        var goods = crops.Select(c => c.ten).Concat(barnGoods).ToArray();
         var stall = Building("Stall", gm.itemsParent.transform, -9, 14, 2);
         stall.gameObject.AddComponent<ShopBanHangClick>();
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -41,7 +42,7 @@ public static partial class Scenes
         var silo = kho.khoLuongUI.AddComponent<KhoLuong>();
         silo.amoutText = Label("SiloTotal", silo.transform, 0, 250);
         silo.closeBtn = Btn("SiloClose", silo.transform, 560, 300);
-        silo.items = Items(silo.transform, "Silo", new[] { "lua", "ngo", "khoai", "mia", "dau", "carot", "bingo", "duahau" });
+        silo.items = Items(silo.transform, "Silo", crops.Select(c => c.ten).ToArray());
         Opener("SiloUpgradeOpen", silo.gameObject, siloUpgrade);
 
         var barn = kho.nhaChuaUI.AddComponent<NhaChua>();

@@ -8,8 +8,7 @@ public class AnimalTests
     {
         Host.Start();
         Host.Run(7);
-        Host.Buy("ttgatrung", "4", "15");
-        Host.Do("wait 1", "tap 5 15", "click SpeedUp", "wait 1");
+        Host.Build("ttgatrung", "4", "15");
         Host.Do("click ShopButton", "click AnimalTab", "press gatrung", "move 5 15", "up", "wait 1");
         return GameObject.Find("Chicken1").GetComponent<VatNuoi>();
     }

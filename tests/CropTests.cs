@@ -11,7 +11,7 @@ public class CropTests
     {
         Host.Start();
         Host.Run(7);
-        var plot = Host.Plot("4", "14");
+        var plot = Host.Build("dattrongcay", "4", "14").GetComponent<DatTrongCay>();
         Host.Do("tap 4 14", "wait 1.5", "press luaSeed", "move 4 14", "wait 0.3", "up", "wait 1");
         Assert.Equal(2, NhaKhoManager.Instance.getLua());
         Assert.Equal(0, plot.getCayDangTrongIndex());
@@ -29,7 +29,7 @@ public class CropTests
     {
         Host.Start();
         Host.Run(7);
-        var plot = Host.Plot("4", "14");
+        var plot = Host.Build("dattrongcay", "4", "14").GetComponent<DatTrongCay>();
         plot.trongCay(1);
         plot.speedUp();
         Host.Do("tap 4 14", "wait 1", "press SickleIcon", "move 4 14", "up", "wait 1");
@@ -43,7 +43,7 @@ public class CropTests
     {
         Host.Start();
         Host.Run(7);
-        var plot = Host.Plot("4", "14");
+        var plot = Host.Build("dattrongcay", "4", "14").GetComponent<DatTrongCay>();
         NhaKhoManager.Instance.addKhoai(-2);
         Assert.False(plot.trongCay(2));
         Assert.Null(plot.getCayDangTrong());

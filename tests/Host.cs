@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Linq;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -47,12 +49,13 @@ public static class Host
         Assert.Null(GameObject.Find("Shop"));
     }
 
-    /// <summary>Buys a plot at x, y and finishes its building with diamonds.</summary>
-    public static DatTrongCay Plot(string x, string y)
+    /// <summary>Buys an item at x, y and finishes its building with diamonds.</summary>
+    public static OnGroundItem Build(string item, string x, string y)
     {
-        Buy("dattrongcay", x, y);
-        Do("wait 1", "tap " + x + " " + y, "click SpeedUp", "wait 1");
-        return Physics2D.Raycast(new Vector2(float.Parse(x), float.Parse(y)), Vector2.up, 0).collider.GetComponent<DatTrongCay>();
+        Buy(item, x, y);
+        var built = UnityEngine.Object.FindObjectsOfType<OnGroundItem>().Last(i => i.itemName == item);
+        Do("wait 1", string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", built.transform.position.x, built.transform.position.y), "click SpeedUp", "wait 1.5");
+        return built;
     }
 
     public static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;

@@ -7,9 +7,7 @@ public class MachineTests
     {
         Host.Start();
         Host.Run(7);
-        Host.Buy("maytronta", "4", "15");
-        Host.Do("wait 1", "tap 5 15", "click SpeedUp", "wait 1.5");
-        return Physics2D.Raycast(new Vector2(5, 15), Vector2.up, 0).collider.GetComponent<MayMoc>();
+        return Host.Build("maytronta", "4", "15").GetComponent<MayMoc>();
     }
 
     [Fact]

@@ -118,7 +118,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => (T)(object)components.FirstOrDefault(c => c is T && !c.destroyed);
-        public Component GetComponent(Type type) => components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
 
         public T GetComponentInChildren<T>()
         {
@@ -147,7 +146,6 @@ namespace UnityEngine
         public static GameObject Find(string name)
             => Player.objects.FirstOrDefault(g => !g.destroyed && g.name == name && g.activeInHierarchy && !g.IsTemplate);
 
-        public bool CompareTag(string t) => tag == t;
     }
 
     public class Component : Object
@@ -158,10 +156,8 @@ namespace UnityEngine
         public override string name { get => owner.name; set => owner.name = value; }
         public string tag { get => owner.tag; set => owner.tag = value; }
         public T GetComponent<T>() => owner.GetComponent<T>();
-        public Component GetComponent(Type type) => owner.GetComponent(type);
         public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
         public T GetComponentInParent<T>() => owner.GetComponentInParent<T>();
-        public bool CompareTag(string t) => owner.tag == t;
     }
 
     public class Behaviour : Component

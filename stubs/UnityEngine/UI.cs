@@ -6,7 +6,6 @@ using System.Linq;
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
 
     [Serializable]
     public class UnityEvent
@@ -20,14 +19,9 @@ namespace UnityEngine.Events
     public class UnityEvent<T0>
     {
         List<Delegate> calls = new List<Delegate>();
-        public void AddListener(UnityAction<T0> call) => calls.Add(call);
         /// <summary>A call that takes no argument, as the inspector can wire one.</summary>
         public void AddListener(UnityAction call) => calls.Add(call);
-        public void Invoke(T0 arg)
-        {
-            foreach (var c in calls.ToList())
-                if (c is UnityAction<T0> withArg) withArg(arg); else ((UnityAction)c)();
-        }
+        public void Invoke(T0 arg) { foreach (UnityAction c in calls.ToList()) c(); }
     }
 }
 
