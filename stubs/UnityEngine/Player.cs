@@ -51,8 +51,6 @@ namespace UnityEngine
             return methods[(type, name)] = found;
         }
 
-        internal static bool Has(MonoBehaviour m, string name) => Find(m.GetType(), name) != null;
-
         internal static void Send(MonoBehaviour m, string name, object arg = null)
         {
             var method = Find(m.GetType(), name);
@@ -176,7 +174,7 @@ namespace UnityEngine
             foreach (var m in behaviours.ToList())
                 if (!m.started && Runs(m)) { m.started = true; Send(m, "Start"); }
             foreach (var m in behaviours.ToList())
-                if (m.started && Runs(m) && Has(m, "Update")) Send(m, "Update");
+                if (m.started && Runs(m)) Send(m, "Update");
             foreach (var d in invokes.Where(d => d.at <= Time.time).ToList())
             {
                 invokes.Remove(d);
