@@ -176,7 +176,7 @@ namespace UnityEngine
         public bool isActiveAndEnabled => enabled_ && gameObject.activeInHierarchy;
     }
 
-    public class Coroutine { internal IEnumerator routine; }
+    public class Coroutine { }
 
     public class MonoBehaviour : Behaviour
     {

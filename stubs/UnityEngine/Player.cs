@@ -98,16 +98,16 @@ namespace UnityEngine
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var r = new Routine { owner = owner };
-            r.stack.Push(routine);
             if (!owner.gameObject.activeInHierarchy)
-            {
                 LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
-                return new Coroutine { routine = routine };
+            else
+            {
+                var r = new Routine { owner = owner };
+                r.stack.Push(routine);
+                routines.Add(r);
+                Advance(r);
             }
-            routines.Add(r);
-            Advance(r);
-            return new Coroutine { routine = routine };
+            return new Coroutine();
         }
 
         static void Advance(Routine r)
