@@ -59,14 +59,10 @@ public static class Program
         {
             switch (w[0])
             {
-                case "tap" when w.Length == 3:
-                    Touch(0, TouchPhase.Began, At(w[1], w[2]));
-                    Touch(0, TouchPhase.Ended, At(w[1], w[2]));
-                    return 0.1;
-                case "tap" when w.Length == 2:
-                    var target = Named(w[1]);
-                    Touch(0, TouchPhase.Began, Camera.main.WorldToScreenPoint(target.transform.position));
-                    Touch(0, TouchPhase.Ended, Camera.main.WorldToScreenPoint(target.transform.position));
+                case "tap" when w.Length == 3 || w.Length == 2:
+                    Vector2 at = w.Length == 3 ? At(w[1], w[2]) : Camera.main.WorldToScreenPoint(Named(w[1]).transform.position);
+                    Touch(0, TouchPhase.Began, at);
+                    Touch(0, TouchPhase.Ended, at);
                     return 0.1;
                 case "down" when w.Length == 3:
                     Touch(0, TouchPhase.Began, At(w[1], w[2]));

@@ -1,21 +1,10 @@
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class ExtrasTests
 {
-    static string Printed(Action act)
-    {
-        var printed = new StringWriter();
-        var console = Console.Out;
-        Console.SetOut(printed);
-        try { act(); }
-        finally { Console.SetOut(console); }
-        return printed.ToString();
-    }
-
     [Fact]
     public void EscapePausesTheGameNoResumesItAndYesEndsItThroughTheThankYouScene()
     {
@@ -35,7 +24,7 @@ public class ExtrasTests
         Application.quitting += onQuit;
         try
         {
-            string ads = Printed(() => Host.Do("key Escape", "tap ExitYes", "wait 0.5"));
+            string ads = Host.Printed(() => Host.Do("key Escape", "tap ExitYes", "wait 0.5"));
             Assert.NotNull(GameObject.Find("Thanks"));
             Assert.Contains("full-screen ad", ads);
             Assert.False(quit);
@@ -67,7 +56,7 @@ public class ExtrasTests
         Assert.True(GameObject.Find("Music").GetComponent<AudioSource>().enabled);
         Assert.False(AudioListener.pause);
 
-        string ads = Printed(() => Host.Do("tap GiftBox"));
+        string ads = Host.Printed(() => Host.Do("tap GiftBox"));
         Assert.Contains("no reward", ads);
         Assert.Equal(1000, Currency.Instance.Gold);
         Assert.Equal(100, Currency.Instance.Diamond);

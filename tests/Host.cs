@@ -58,5 +58,16 @@ public static class Host
         return built;
     }
 
+    /// <summary>What the game writes to the console while act runs.</summary>
+    public static string Printed(Action act)
+    {
+        var printed = new StringWriter();
+        var console = Console.Out;
+        Console.SetOut(printed);
+        try { act(); }
+        finally { Console.SetOut(console); }
+        return printed.ToString();
+    }
+
     public static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
 }

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -50,16 +48,12 @@ public class StorageUpgradeTests
         Host.Do("click DiamondNo");
         Assert.NotNull(GameObject.Find("BarnUpgrade"));
 
-        var printed = new StringWriter();
-        var console = Console.Out;
-        Console.SetOut(printed);
-        try { LevelManager.Instance.addExp(35); }
-        finally { Console.SetOut(console); }
+        string ads = Host.Printed(() => LevelManager.Instance.addExp(35));
         Assert.Equal("2", Host.Text("LevelText"));
         Assert.Equal("5/50", Host.Text("ExpText"));
         Assert.Equal(1050, Currency.Instance.Gold);
         Assert.Equal(9, Currency.Instance.Diamond);
         Assert.Equal("Congratulations! You're at level 2!", Host.Text("LevelUpText"));
-        Assert.Contains("full-screen ad", printed.ToString());
+        Assert.Contains("full-screen ad", ads);
     }
 }
