@@ -190,17 +190,18 @@ namespace UnityEngine
                 .OrderBy(c => c.transform.position.z).ThenByDescending(c => c.serial).FirstOrDefault();
         }
 
-        static bool Overlap(Collider2D a, Collider2D b)
-            => a.MinX < b.MaxX && b.MinX < a.MaxX && a.MinY < b.MaxY && b.MinY < a.MaxY;
+        static bool Overlap((Vector2 centre, Vector2 half) a, (Vector2 centre, Vector2 half) b)
+            => Math.Abs(a.centre.x - b.centre.x) < a.half.x + b.half.x && Math.Abs(a.centre.y - b.centre.y) < a.half.y + b.half.y;
 
         internal static void Step()
         {
             var live = Player.colliders.Where(c => c.Live).ToList();
+            var box = live.ToDictionary(c => c, c => ((Vector2)c.transform.position, c.size / 2));
             var now = new HashSet<(Collider2D, Collider2D)>();
             foreach (var t in live.Where(c => c.isTrigger))
                 foreach (var o in live)
                 {
-                    if (o.gameObject == (object)t.gameObject || (o.isTrigger && o.serial < t.serial) || !Overlap(t, o)) continue;
+                    if (o.gameObject == (object)t.gameObject || (o.isTrigger && o.serial < t.serial) || !Overlap(box[t], box[o])) continue;
                     now.Add(t.serial < o.serial ? (t, o) : (o, t));
                 }
             foreach (var (a, b) in touching.Where(p => !now.Contains(p)).ToList())
