@@ -39,7 +39,7 @@ public class CacMayMoc : MonoBehaviour {
 		if (File.Exists (Application.persistentDataPath + "CacMayMocList" + ".sav")) {
 			BinaryFormatter bf = new BinaryFormatter ();
 			bf.Binder = new SaveDataBinder ();
-			FileStream file = new FileStream (Application.persistentDataPath + "CacMayMocList" + ".sav", FileMode.Open);
+			using FileStream file = new FileStream (Application.persistentDataPath + "CacMayMocList" + ".sav", FileMode.Open);
 			Dtcdt data = bf.Deserialize (file) as Dtcdt;
 			cacMayMocNameList = data.dtcNames.OfType<string>().ToList ();
 

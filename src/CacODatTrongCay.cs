@@ -44,7 +44,7 @@ public class CacODatTrongCay : MonoBehaviour {
 		if (File.Exists (Application.persistentDataPath + "CacODatTrongCayList" + ".sav")) {
 			BinaryFormatter bf = new BinaryFormatter ();
 			bf.Binder = new SaveDataBinder ();
-			FileStream file = new FileStream (Application.persistentDataPath + "CacODatTrongCayList" + ".sav", FileMode.Open);
+			using FileStream file = new FileStream (Application.persistentDataPath + "CacODatTrongCayList" + ".sav", FileMode.Open);
 			Dtcdt data = bf.Deserialize (file) as Dtcdt;
 			// OfType drops null entries from the saved array.
 			cacODatNameList = data.dtcNames.OfType<string>().ToList();

@@ -41,7 +41,7 @@ public class CacTrangTrai : MonoBehaviour {
 		if (File.Exists (Application.persistentDataPath + "CacTrangTraiList" + ".sav")) {
 			BinaryFormatter bf = new BinaryFormatter ();
 			bf.Binder = new SaveDataBinder ();
-			FileStream file = new FileStream (Application.persistentDataPath + "CacTrangTraiList" + ".sav", FileMode.Open);
+			using FileStream file = new FileStream (Application.persistentDataPath + "CacTrangTraiList" + ".sav", FileMode.Open);
 			Dtcdt data = bf.Deserialize (file) as Dtcdt;
 			cacTrangTraiNameList = data.dtcNames.OfType<string>().ToList ();
 

@@ -34,7 +34,8 @@ public class CacTrangTri : MonoBehaviour {
         if (File.Exists(Application.persistentDataPath + "CacTrangTriList.sav"))
         {
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream file = new FileStream(Application.persistentDataPath + "CacTrangTriList.sav", FileMode.Open);
+            bf.Binder = new SaveDataBinder();
+            using FileStream file = new FileStream(Application.persistentDataPath + "CacTrangTriList.sav", FileMode.Open);
             Dtcdt data = bf.Deserialize(file) as Dtcdt;
             cacTrangTriNameList = data.dtcNames.OfType<string>().ToList();
             file.Close();

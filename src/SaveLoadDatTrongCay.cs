@@ -25,7 +25,7 @@ public class SaveLoadDatTrongCay : MonoBehaviour {
 		if (File.Exists (Application.persistentDataPath + saveName + ".sav")) {
 			BinaryFormatter bf = new BinaryFormatter ();
 			bf.Binder = new SaveDataBinder ();
-			FileStream file = new FileStream (Application.persistentDataPath + saveName + ".sav", FileMode.Open);
+			using FileStream file = new FileStream (Application.persistentDataPath + saveName + ".sav", FileMode.Open);
 			DatTrongCayData data = bf.Deserialize (file) as DatTrongCayData;
 			file.Close ();
 			return data;

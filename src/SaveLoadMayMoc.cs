@@ -23,7 +23,7 @@ public class SaveLoadMayMoc : MonoBehaviour {
 		if (File.Exists (Application.persistentDataPath + saveName + ".sav")) {
 			BinaryFormatter bf = new BinaryFormatter ();
 			bf.Binder = new SaveDataBinder ();
-			FileStream file = new FileStream (Application.persistentDataPath + saveName + ".sav", FileMode.Open);
+			using FileStream file = new FileStream (Application.persistentDataPath + saveName + ".sav", FileMode.Open);
 			MayMocData data = bf.Deserialize (file) as MayMocData;
 			file.Close ();
 			return data;

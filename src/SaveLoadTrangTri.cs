@@ -18,7 +18,8 @@ public class SaveLoadTrangTri : MonoBehaviour {
         if (File.Exists(Application.persistentDataPath + saveName + ".sav"))
         {
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream file = new FileStream(Application.persistentDataPath + saveName + ".sav", FileMode.Open);
+            bf.Binder = new SaveDataBinder();
+            using FileStream file = new FileStream(Application.persistentDataPath + saveName + ".sav", FileMode.Open);
             TrangTriData data = bf.Deserialize(file) as TrangTriData;
             file.Close();
 

@@ -22,7 +22,7 @@ public class saveLoadTrangTrai : MonoBehaviour {
 		if (File.Exists (Application.persistentDataPath + saveName + ".sav")) {
 			BinaryFormatter bf = new BinaryFormatter ();
 			bf.Binder = new SaveDataBinder ();
-			FileStream file = new FileStream (Application.persistentDataPath + saveName + ".sav", FileMode.Open);
+			using FileStream file = new FileStream (Application.persistentDataPath + saveName + ".sav", FileMode.Open);
 			TrangTraiData data = bf.Deserialize (file) as TrangTraiData;
 			file.Close ();
 			return data;
