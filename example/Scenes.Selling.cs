@@ -66,7 +66,6 @@ public static partial class Scenes
         for (int i = 0; i < 2; i++)
         {
             var v = Template("Visitor" + (i + 1));
-            v.transform.position = visitors.transform.position;
             v.AddComponent<SkeletonAnimation>();
             var walker = visitors.cacNhanVat[i] = v.AddComponent<NhanVatBehaviour>();
             walker.scaleIndex = 1;

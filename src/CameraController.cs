@@ -410,7 +410,9 @@ public class CameraController : MonoBehaviour
         }
         else if (Input.touchCount == 2)
         {
-            // A second finger cancels any eased zoom in progress.
+            // A second finger cancels any eased zoom in progress, and the one-finger pan, whose
+            // anchor the pinch would leave stale.
+            decideMove = false;
             if (zoom)
             {
                 zoom = false;

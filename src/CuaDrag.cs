@@ -24,13 +24,15 @@ public class CuaDrag : MonoBehaviour
             donggoo.GetComponent<SpriteRenderer>().sortingOrder = col.GetComponent<SpriteRenderer>().sortingOrder;
             col.GetComponent<SpriteRenderer>().enabled = false;
             GetComponent<SpriteRenderer>().enabled = false;
+            GetComponent<Collider2D>().enabled = false;
             transform.position = col.transform.position;
             GameObject g = Instantiate(donggoo, transform.position, Quaternion.identity);
 
 
             col.GetComponent<Cay>().chatCay();
             NhaKhoManager.Instance.addItem("cua", -1);
-            // Both sprites are hidden at once; the saw object itself is removed after 2 s.
+            // Both sprites are hidden and the saw stops chopping at once; the saw object itself is
+            // removed after 2 s.
             Destroy(gameObject, 2);
         }
     }

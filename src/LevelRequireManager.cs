@@ -34,6 +34,11 @@ public class LevelRequireManager : MonoBehaviour {
         {
             btn.image.color = new Color32(255, 248, 188, 255);
             activated = true;
+            // An unlocked shop item takes clicks again unless it is at its cap.
+            if (shopItem != null)
+            {
+                btn.interactable = hienthisl == null || hienthisl.enableCost();
+            }
             // The price and gold icon appear only for a shop item whose stock is below its
             // maximum. Otherwise both are cleared.
             if (shopItem != null && hienthisl != null && hienthisl.enableCost()) {
@@ -58,7 +63,8 @@ public class LevelRequireManager : MonoBehaviour {
         else
         {
             // Locked buttons turn half-transparent. Only shop items become non-interactable and
-            // show the unlock level, and nothing here sets interactable back to true.
+            // show the unlock level, until an OnEnable at the required level makes them
+            // interactable again.
             btn.image.color = new Color32(255, 255, 255, 128);
             if (hienthisl != null && hienthisl.showText != null)
             {

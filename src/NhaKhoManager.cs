@@ -1400,41 +1400,41 @@ public class NhaKhoManager : MonoBehaviour {
         {
             case 6:
                 maxdattrongcay += 3;
-                ttgatrung += 3;
-                ttgathit += 3;
-                ttbosua += 5;
+                maxttgatrung += 3;
+                maxttgathit += 3;
+                maxttbosua += 5;
                 break;
             case 10:
                 maxdattrongcay += 3;
-                ttgatrung += 3;
-                ttbothit += 5;
-                ttheo += 5;
+                maxttgatrung += 3;
+                maxttbothit += 5;
+                maxttheo += 5;
                 break;
             case 15:
                 maxdattrongcay += 3;
-                ttgatrung += 3;
-                ttgathit += 3;
-                ttbosua += 5;
-                ttbothit += 5;
-                ttheo += 5;
-                ttcuu += 5;
+                maxttgatrung += 3;
+                maxttgathit += 3;
+                maxttbosua += 5;
+                maxttbothit += 5;
+                maxttheo += 5;
+                maxttcuu += 5;
                 break;
             case 20:
                 maxdattrongcay += 3;
-                ttgatrung += 3;
-                ttgathit += 6;
-                ttbosua += 5;
-                ttbothit += 5;
-                ttheo += 5;
+                maxttgatrung += 3;
+                maxttgathit += 6;
+                maxttbosua += 5;
+                maxttbothit += 5;
+                maxttheo += 5;
                 break;
             case 25:
                 maxdattrongcay += 3;
-                ttgatrung += 3;
-                ttgathit += 6;
-                ttbosua += 5;
-                ttbothit += 5;
-                ttheo += 5;
-                ttcuu += 5;
+                maxttgatrung += 3;
+                maxttgathit += 6;
+                maxttbosua += 5;
+                maxttbothit += 5;
+                maxttheo += 5;
+                maxttcuu += 5;
                 break;
             default:
                 break;

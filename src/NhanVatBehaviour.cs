@@ -34,6 +34,7 @@ public class NhanVatBehaviour : MonoBehaviour
     public void setPos(Vector2 p1, Vector2 p2, Vector2 p3)
     {
         startPos = p1;
+        transform.position = p1;
         targetPos = p2;
         endPos = p3;
         di = true;

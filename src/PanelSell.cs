@@ -126,6 +126,7 @@ public class PanelSell : MonoBehaviour
     public void HideDailog()
     {
         SoundController.Instance.playsound(0);
+        objBandc.SetActive(true);
         gameObject.SetActive(false);
         DailogSell.transform.localScale = new Vector2(0, 0);
         vat[3].GetComponent<CongNong>().batbox();

@@ -142,6 +142,12 @@ public class ShopBanHang : MonoBehaviour {
                 return 12;
             case "duongtrang":
                 return 18;
+            case "banhmy":
+                return 6;
+            case "banhkhoai":
+                return 30;
+            case "banhquy":
+                return 40;
             case "banhkem":
                 return 30;
             case "banhbo":

@@ -21,7 +21,8 @@ public class SellingTests
         Host.Restart();
         Host.Run(1);
         Assert.Equal(1, Crate);
-        Assert.NotNull(GameObject.Find("Visitor1(Clone)") ?? GameObject.Find("Visitor2(Clone)"));
+        var visitor = GameObject.Find("Visitor1(Clone)") ?? GameObject.Find("Visitor2(Clone)");
+        Assert.True(visitor.transform.position.x < -13);
         Host.Run(65);
         Assert.Equal(0, Crate);
 
@@ -29,6 +30,11 @@ public class SellingTests
         Assert.Equal("2", Host.Text("Money"));
         Host.Do("click CollectMoney");
         Assert.Equal(1002, Currency.Instance.Gold);
+
+        NhaKhoManager.Instance.addItem("banhmy", 1);
+        Host.Do("click thungHang1", "wait 1.5", "click banhmyItem", "click More", "click PutOnSale", "wait 0.5");
+        ShopBanHang.Instance.khachDenMuaHang();
+        Assert.NotEqual("0", Host.Text("Money"));
     }
 
     [Fact]
@@ -72,7 +78,9 @@ public class SellingTests
 
         foreach (var name in new[] { "lua", "ngo", "dau", "mia", "carot", "khoai", "bingo", "duahau", "trungga", "suabo", "thitga", "longcuu" })
             NhaKhoManager.Instance.addItem(name, 1);
-        Host.Do("tap ChiecXe", "wait 1", "click Yes", "wait 1");
+        Host.Do("tap ChiecXe", "wait 1");
+        Assert.NotNull(GameObject.Find("SellGroup"));
+        Host.Do("click Yes", "wait 1");
         Assert.True(Currency.Instance.Gold > 1000);
         Assert.Equal(11, NhaKhoManager.Instance.getCurrentTotalItemKhoLuongThuc() + new[] { "trungga", "suabo", "thitga", "longcuu" }.Sum(NhaKhoManager.Instance.getItem));
         Host.Run(1);

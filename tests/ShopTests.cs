@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class ShopTests
@@ -27,7 +28,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void NothingIsBoughtOnTakenTilesWithoutTheGoldOrPastTheCap()
+    public void NothingIsBoughtOnTakenTilesWithoutTheGoldPastTheCapOrBelowItsLevel()
     {
         Host.Start();
         Host.Run(7);
@@ -48,5 +49,12 @@ public class ShopTests
         Assert.True(GameObject.Find("Shop"));
         Assert.Empty(Bought("dattrongcay"));
         Assert.Equal(1000, Currency.Instance.Gold);
+
+        Host.Do("click DecorTab");
+        Assert.False(GameObject.Find("caycanh2").GetComponent<Button>().interactable);
+        Host.Do("press CloseShop", "up", "wait 0.5");
+        LevelManager.Instance.addExp(30);
+        Host.Do("click ShopButton", "click DecorTab");
+        Assert.True(GameObject.Find("caycanh2").GetComponent<Button>().interactable);
     }
 }

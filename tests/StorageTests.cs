@@ -44,7 +44,7 @@ public class StorageTests
     }
 
     [Fact]
-    public void LevelComesFromTheSavedTotalExp()
+    public void LevelComesFromTheSavedTotalExpAndLevelSixRaisesTheCoopCap()
     {
         Host.Start();
         PlayerPrefs.SetInt("totalExp", 100);
@@ -52,5 +52,15 @@ public class StorageTests
         Assert.Equal(3, LevelManager.Instance.Level);
         Assert.Equal("3", Host.Text("LevelText"));
         Assert.Equal("20/70", Host.Text("ExpText"));
+
+        PlayerPrefs.SetInt("totalExp", 349);
+        Host.Restart();
+        Host.Run(7);
+        NhaKhoManager.Instance.addUnsavableItem("ttgatrung");
+        LevelManager.Instance.addExp(1);
+        Assert.Equal("6", Host.Text("LevelText"));
+        Host.Do("click ShopButton");
+        Assert.Equal("1/4", Host.Text("ttgatrungCount"));
+        Assert.Equal(6, NhaKhoManager.Instance.getMaxItem("gatrung"));
     }
 }

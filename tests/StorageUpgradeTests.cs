@@ -19,14 +19,15 @@ public class StorageUpgradeTests
     }
 
     [Fact]
-    public void TheSawCutsABigTreeForGoldAndExpAndTheTreeStaysGone()
+    public void TheSawCutsOneBigTreeForGoldAndExpAndTheTreeStaysGone()
     {
         Host.Start();
         Host.Run(7);
-        Host.Do("tap -12 20", "wait 1", "press SawIcon", "move -12 20", "up", "wait 3");
+        NhaKhoManager.Instance.addItem("cua", 1);
+        Host.Do("tap -12 20", "wait 1", "press SawIcon", "move -12 20", "move -10 22", "up", "wait 3");
         Assert.Equal(1010, Currency.Instance.Gold);
         Assert.Equal("10/30", Host.Text("ExpText"));
-        Assert.Equal(0, NhaKhoManager.Instance.getItem("cua"));
+        Assert.Equal(1, NhaKhoManager.Instance.getItem("cua"));
         Assert.Null(GameObject.Find("Tree1"));
 
         Host.Restart();

@@ -44,5 +44,16 @@ public class TutorialCameraTests
         Assert.Equal(3f + 300f / 720 / 2, Camera.main.orthographicSize, 3);
         Host.Do("pinch 300 600");
         Assert.Equal(3f, Camera.main.orthographicSize, 3);
+
+        Host.Do("down -8 13", "move -9 13");
+        var held = (Vector2)Input.mousePosition;
+        Input.Feed(new Touch { fingerId = 1, phase = TouchPhase.Began, position = held + new Vector2(300, 0) });
+        Input.Feed(new Touch { fingerId = 1, phase = TouchPhase.Moved, position = held + new Vector2(600, 0) });
+        Input.Feed(new Touch { fingerId = 1, phase = TouchPhase.Ended, position = held + new Vector2(600, 0) });
+        Host.Run(0.2);
+        var pinched = cam.position;
+        Input.Feed(new Touch { fingerId = 0, phase = TouchPhase.Moved, position = held + new Vector2(10, 0) });
+        Host.Do("up");
+        Assert.Equal(pinched, cam.position);
     }
 }
