@@ -76,13 +76,13 @@ public abstract class CayLuongThuc : MonoBehaviour
     }
 
     /// <summary>
-    /// Picks the growth stage by remaining thirds. With 90 s: 90..60 is sprs[0], below 60..30 is
+    /// Picks the growth stage by remaining thirds. With 90 s: 60 and up is sprs[0], below 60..30 is
     /// sprs[1], below 30 but above 0 is sprs[2], and 0 is ripe, sprs[3], returning false. sprs
     /// needs 4 entries.
     /// </summary>
     public bool process()
     {
-        if (getThoiGianConLai <= thoiGianThuHoach && getThoiGianConLai >= (float)thoiGianThuHoach / 3 * 2)
+        if (getThoiGianConLai >= (float)thoiGianThuHoach / 3 * 2)
         {
             spr.sprite = sprs[0];
             return true;

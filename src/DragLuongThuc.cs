@@ -24,9 +24,11 @@ public class DragLuongThuc : MonoBehaviour
     {
         if (col.tag == "DatTrongCay")
         {
-            // The effect plays and the count refreshes even when trongCay returns false.
-            Instantiate(effect, col.transform.position, Quaternion.identity);
-            col.GetComponent<DatTrongCay>().trongCay(luongThucIndex);
+            // The effect plays only when trongCay plants; the count refreshes either way.
+            if (col.GetComponent<DatTrongCay>().trongCay(luongThucIndex))
+            {
+                Instantiate(effect, col.transform.position, Quaternion.identity);
+            }
             hienThiSoLuong.update();
         }
     }

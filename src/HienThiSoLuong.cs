@@ -52,11 +52,17 @@ public class HienThiSoLuong : MonoBehaviour {
                 if (i > 0)
                 {
                     showText.text = i+"";
+                    // Restocked: the diamond offer made at 0 is withdrawn.
+                    if (check)
+                    {
+                        check = false;
+                        kimcuong.gameObject.SetActive(false);
+                    }
                 }
                 else 
                 {
                     // check keeps the diamond icon and "-1" from being set again until clickbt
-                    // clears it.
+                    // or a restock clears it.
                     if (!check)
                     {
                         kimcuong.gameObject.SetActive(true);

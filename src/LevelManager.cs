@@ -45,12 +45,17 @@ public class LevelManager : MonoBehaviour
         totalExp += amout;
         expSlideImage.fillAmount = (float)expAtCurrentLevel / (float)maxExpAtCurrentLevel;
         // A single large gain can cross several levels; levelAndExp recomputes the level from the
-        // total, so it lands correctly.
+        // total, so it lands correctly, and each level crossed is set up.
         if (expAtCurrentLevel >= maxExpAtCurrentLevel)
         {
             Until._showQC();
+            int lastLevel = Level + 1;
             NhaKhoManager.Instance.setupLevel(Level + 1);
             levelAndExp(totalExp);
+            while (lastLevel < level)
+            {
+                NhaKhoManager.Instance.setupLevel(++lastLevel);
+            }
             thongBaoLenLevel.GetComponentInChildren<Text>().text = "Congratulations! You're at level " + level + "!";
             thongBaoLenLevel.SetActive(true);
             iTween.ScaleTo(thongBaoLenLevel.gameObject, iTween.Hash("scale", new Vector3(1f, 0.8f, 1f), "time", 0.25f, "easetype", iTween.EaseType.easeOutBounce));

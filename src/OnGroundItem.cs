@@ -473,7 +473,7 @@ public class OnGroundItem : MonoBehaviour,ISU {
 	}
 
 	/// <summary>
-	/// Rejects the drop, restoring the last accepted tiles and draw order. part2 is drawn 7 above
+	/// Rejects the drop, restoring the last accepted tiles and draw order. part2 is drawn 2 above
 	/// the item.
 	/// </summary>
 	public void no(){
@@ -485,7 +485,7 @@ public class OnGroundItem : MonoBehaviour,ISU {
 			mesh.sortingOrder = order;
 		}
 		if (part2 != null) {
-			part2.GetComponent<SpriteRenderer> ().sortingOrder = order + 7;
+			part2.GetComponent<SpriteRenderer> ().sortingOrder = order + 2;
 		}
 	}
 
