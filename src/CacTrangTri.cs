@@ -6,7 +6,6 @@ using UnityEngine;
 
 public class CacTrangTri : MonoBehaviour {
     public static CacTrangTri Instance;
-    #region CacTrangTri placeholder
     List<string> cacTrangTriNameList = new List<string>(); // luu data trang trái dạng {name@ViTri@Rotate@Amout}
     private void Awake() {
         Instance = this;
@@ -20,7 +19,6 @@ public class CacTrangTri : MonoBehaviour {
             save();
         }
     }
-    #endregion
     private void save()
     {
         BinaryFormatter bf = new BinaryFormatter();
