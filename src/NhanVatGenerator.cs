@@ -21,7 +21,7 @@ public class NhanVatGenerator : MonoBehaviour
         if (PlayerPrefs.GetInt("nvgFirstTime") == 0)
         {
             PlayerPrefs.SetInt("nvgFirstTime", 1);
-            lanTaoCuoi = System.DateTime.Now.Ticks / 10000000;
+            lanTaoCuoi = System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond;
             PlayerPrefs.SetString("lanTaoCuoi", lanTaoCuoi.ToString());
         }
 
@@ -31,10 +31,10 @@ public class NhanVatGenerator : MonoBehaviour
 
     private void Update()
     {
-        if((int)(System.DateTime.Now.Ticks / 10000000- lanTaoCuoi) > khoangThoiGian)
+        if((int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond- lanTaoCuoi) > khoangThoiGian)
         {
             khoangThoiGian = Random.Range(30, 60);
-            lanTaoCuoi = System.DateTime.Now.Ticks / 10000000;
+            lanTaoCuoi = System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond;
             PlayerPrefs.SetString("lanTaoCuoi", lanTaoCuoi.ToString());
             NhanVatBehaviour nv = Instantiate<NhanVatBehaviour>(cacNhanVat[Random.Range(0, cacNhanVat.Length)]);
             nv.setPos(transform.position, pTarget.position, pEnd.position);
@@ -45,7 +45,7 @@ public class NhanVatGenerator : MonoBehaviour
     {
         // Grants one purchase per full minute since the last spawn and stops at the first sale
         // that fails.
-        int so = (int)(System.DateTime.Now.Ticks / 10000000 - lanTaoCuoi) / 60;
+        int so = (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond - lanTaoCuoi) / 60;
         if(so>0)
         {
             for(int i =0; i<so;i++)

@@ -52,7 +52,7 @@ public class OnGroundItem : MonoBehaviour,ISU {
 		get{
 			// DateTime ticks are 100 ns, so dividing by 10,000,000 gives whole seconds, the unit
 			// thoiDiemXayDung is stored in.
-			long lastTime = thoiDiemXayDung + thoiGianXayDung - System.DateTime.Now.Ticks/10000000;
+			long lastTime = thoiDiemXayDung + thoiGianXayDung - System.DateTime.Now.Ticks/System.TimeSpan.TicksPerSecond;
 			if (lastTime <= 0) {
 				lastTime = 0;
 				xayDungXong = true; 
@@ -72,11 +72,11 @@ public class OnGroundItem : MonoBehaviour,ISU {
 	/// </summary>
 	public void batDauXayDung(){
 		if (thoiDiemXayDung == 0) {
-			thoiDiemXayDung = System.DateTime.Now.Ticks/10000000;
+			thoiDiemXayDung = System.DateTime.Now.Ticks/System.TimeSpan.TicksPerSecond;
 			// The save name is the item name plus the current time in milliseconds (ticks /
 			// 10,000). The list loaders split on '@' to find the prefab, so itemName must not
 			// contain '@'.
-			saveName = itemName + "@" + System.DateTime.Now.Ticks/10000;
+			saveName = itemName + "@" + System.DateTime.Now.Ticks/System.TimeSpan.TicksPerMillisecond;
 			name = saveName;
 		}
 
@@ -156,7 +156,7 @@ public class OnGroundItem : MonoBehaviour,ISU {
 		if (g <= Currency.Instance.Diamond && !xayDungXong) {
 			// Moves the start back by the full build time, so the saved state also reads as
 			// finished after a reload.
-			thoiDiemXayDung = System.DateTime.Now.Ticks/10000000 - thoiGianXayDung;
+			thoiDiemXayDung = System.DateTime.Now.Ticks/System.TimeSpan.TicksPerSecond - thoiGianXayDung;
 			xayDungXong = true;
 			Currency.Instance.addDiamond(-g);
 			enableXayDungAnim (false);

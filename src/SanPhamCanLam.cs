@@ -49,7 +49,7 @@ public class SanPhamCanLam : MonoBehaviour, ISU
     public void batDauSanXuat()
     {
         // Ticks / 10^7 gives whole seconds, so durations are in seconds of wall-clock time.
-        thoiDiemBatDau = System.DateTime.Now.Ticks / 10000000;
+        thoiDiemBatDau = System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond;
         thoiDiemKetThuc = thoiDiemBatDau + thoiGianSanXuat;
     }
 
@@ -58,7 +58,7 @@ public class SanPhamCanLam : MonoBehaviour, ISU
         get
         {
             // Goes negative once the end time has passed.
-            return (int)(thoiDiemKetThuc - System.DateTime.Now.Ticks / 10000000) ;
+            return (int)(thoiDiemKetThuc - System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond) ;
         }
     }
 
@@ -68,7 +68,7 @@ public class SanPhamCanLam : MonoBehaviour, ISU
         {
             int cost = Currency.Instance.getDiamondCost(ThoiGianConLai);
             // Moves the end to now while keeping the start and end gap equal to the duration.
-            thoiDiemKetThuc = System.DateTime.Now.Ticks / 10000000;
+            thoiDiemKetThuc = System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond;
             thoiDiemBatDau = thoiDiemKetThuc - thoiGianSanXuat;
             Currency.Instance.addDiamond(-cost);
             return true;

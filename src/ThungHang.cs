@@ -40,9 +40,9 @@ public class ThungHang : MonoBehaviour {
                 GameObject imgItem = Instantiate(imgPref, transform, false);
                 imgItem.transform.position = spPos.position;
                 currentSL += sl;
-                if (currentSL > 10)
+                if (currentSL > maxSl)
                 {
-                    currentSL = 10;
+                    currentSL = maxSl;
                 }
                 slText.text = currentSL + string.Empty;
                 tenItem = ten;
@@ -59,9 +59,9 @@ public class ThungHang : MonoBehaviour {
             imgItem.transform.position = spPos.position;
             currentSL += slban;
 
-            if (currentSL>10)
+            if (currentSL>maxSl)
             {
-                currentSL = 10;
+                currentSL = maxSl;
             }
 
             slText.text = currentSL + string.Empty;
