@@ -125,7 +125,7 @@ public class CameraController : MonoBehaviour
     {
         if (currentDestroyUI2 != null)
         {
-            Destroy(currentDestroyUI2.gameObject);
+            Destroy(currentDestroyUI2);
         }
         if (currentHiddenUI3 != null)
         {
@@ -336,11 +336,11 @@ public class CameraController : MonoBehaviour
                         if (dragDistance > 0.3f)
                         {
                             SoundController.Instance.playsound(1);
-                            GameObject g = Object.Instantiate(currentShopItemClick.prefab) as GameObject;
+                            GameObject g = Instantiate(currentShopItemClick.prefab);
 
 
                             target = g;
-                            GameManagment.Instance.stableCanvas.GetComponent<OpenCloseShop>().shop.gameObject.SetActive(false);
+                            GameManagment.Instance.stableCanvas.GetComponent<OpenCloseShop>().shop.SetActive(false);
                             currentShopItemClick = null;
                         }
                     }
@@ -403,7 +403,7 @@ public class CameraController : MonoBehaviour
                             hit.collider.GetComponent<MayMoc>().themSanPham(target.GetComponent<SPCLDrag>().tenSP);
                         }
                     }
-                    StartCoroutine(waitMouseUp(target.gameObject));
+                    StartCoroutine(waitMouseUp(target));
                     return;
                 }
             }

@@ -49,7 +49,7 @@ public class ControllerCustomer : MonoBehaviour
         nguoikhack[idvao].SetActive(true);
         // The 15-second walk matches the 15-second wait in standing, so the idle animation starts
         // on arrival.
-        iTween.MoveTo(nguoikhack[idvao].gameObject, iTween.Hash("position", posCustomers[idvao].position, "time", 15, "easetype", iTween.EaseType.linear));
+        iTween.MoveTo(nguoikhack[idvao], iTween.Hash("position", posCustomers[idvao].position, "time", 15, "easetype", iTween.EaseType.linear));
         nguoikhack[idvao].GetComponent<SkeletonAnimation>().AnimationName = "dibo";
         nguoikhack[idvao].GetComponent<SkeletonAnimation>().timeScale = 1;
         // standing reads the shared selectAnimation before its first yield, so each coroutine
@@ -64,7 +64,7 @@ public class ControllerCustomer : MonoBehaviour
             selectAnimation = false;
             nguoikhack[idvao].transform.eulerAngles = new Vector2(0, 180);
         }
-        StartCoroutine(standing(nguoikhack[idvao].gameObject));
+        StartCoroutine(standing(nguoikhack[idvao]));
     }
     IEnumerator standing(GameObject CustomerTarGet)
     {
@@ -86,7 +86,7 @@ public class ControllerCustomer : MonoBehaviour
     {
         // Clearing checkbox stops batboxx from re-enabling this customer's tap while it walks out.
         nguoikhack[idtest].GetComponent<TouchCustomers>().checkbox = false;
-        iTween.MoveTo(nguoikhack[idtest].gameObject, iTween.Hash("position", posCustomers[3].position, "time", 15, "easetype", iTween.EaseType.linear));
+        iTween.MoveTo(nguoikhack[idtest], iTween.Hash("position", posCustomers[3].position, "time", 15, "easetype", iTween.EaseType.linear));
         nguoikhack[idtest].GetComponent<SkeletonAnimation>().AnimationName = "dibo";
         nguoikhack[idtest].GetComponent<SkeletonAnimation>().timeScale = 1;
         if (idtest == 0)
@@ -97,7 +97,7 @@ public class ControllerCustomer : MonoBehaviour
         {
             nguoikhack[idtest].transform.eulerAngles = new Vector2(0, 0);
         }
-        StartCoroutine(Againboat(nguoikhack[idtest].gameObject));
+        StartCoroutine(Againboat(nguoikhack[idtest]));
     }
     IEnumerator Againboat(GameObject Customer)
     {
@@ -133,7 +133,7 @@ public class ControllerCustomer : MonoBehaviour
     IEnumerator broatgo()
     {
         yield return new WaitForSeconds(1);
-        iTween.MoveTo(thuyen.gameObject, iTween.Hash("position", pos3.position, "time", 8, "easetype", iTween.EaseType.linear));
+        iTween.MoveTo(thuyen, iTween.Hash("position", pos3.position, "time", 8, "easetype", iTween.EaseType.linear));
         yield return new WaitForSeconds(8);
         thuyen.SetActive(false);
         // The boat is moved back to pos1 while hidden, so the next arrival starts from there.
@@ -149,7 +149,7 @@ public class ControllerCustomer : MonoBehaviour
         thuyen.SetActive(true);
         thuyen.GetComponent<Animator>().enabled = true;
         thuyen.transform.GetChild(0).GetComponent<ParticleSystem>().loop = true;
-        iTween.MoveTo(thuyen.gameObject, iTween.Hash("position", pos2.position, "time", 8, "easetype", iTween.EaseType.linear));
+        iTween.MoveTo(thuyen, iTween.Hash("position", pos2.position, "time", 8, "easetype", iTween.EaseType.linear));
         yield return new WaitForSeconds(8);
         SoundController.Instance.playsound(5);
         thuyen.GetComponent<Animator>().enabled = false;

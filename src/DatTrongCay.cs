@@ -141,7 +141,7 @@ public class DatTrongCay : MonoBehaviour, ISU, ISave
                                     GameObject tmp = Instantiate(GameManagment.Instance.uiThuHoachLuongThuc, GameManagment.Instance.stableCanvas.transform, false);
                                     // Reparents under the fifth child of the stable canvas, so
                                     // that child must exist.
-                                    tmp.transform.SetParent(GameManagment.Instance.stableCanvas.transform.GetChild(4).gameObject.transform);
+                                    tmp.transform.SetParent(GameManagment.Instance.stableCanvas.transform.GetChild(4));
                                     tmp.GetComponent<RectTransform>().localPosition = (Camera.main.WorldToScreenPoint(this.transform.position + new Vector3(-1f, 0.4f, 0)) - new Vector3(Screen.width / 2, Screen.height / 2, -Camera.main.transform.position.z)) / CameraController.Instance.scaleFactor;
                                     CameraController.Instance.setCurrentDestroyUI(tmp);
                                 }

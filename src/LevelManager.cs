@@ -43,7 +43,7 @@ public class LevelManager : MonoBehaviour
         // Current and total are raised together so the bar and the saved total stay in step.
         expAtCurrentLevel += amout;
         totalExp += amout;
-        expSlideImage.fillAmount = (float)expAtCurrentLevel / (float)maxExpAtCurrentLevel;
+        expSlideImage.fillAmount = (float)expAtCurrentLevel / maxExpAtCurrentLevel;
         // A single large gain can cross several levels; levelAndExp recomputes the level from the
         // total, so it lands correctly, and each level crossed is set up.
         if (expAtCurrentLevel >= maxExpAtCurrentLevel)
@@ -58,7 +58,7 @@ public class LevelManager : MonoBehaviour
             }
             thongBaoLenLevel.GetComponentInChildren<Text>().text = "Congratulations! You're at level " + level + "!";
             thongBaoLenLevel.SetActive(true);
-            iTween.ScaleTo(thongBaoLenLevel.gameObject, iTween.Hash("scale", new Vector3(1f, 0.8f, 1f), "time", 0.25f, "easetype", iTween.EaseType.easeOutBounce));
+            iTween.ScaleTo(thongBaoLenLevel, iTween.Hash("scale", new Vector3(1f, 0.8f, 1f), "time", 0.25f, "easetype", iTween.EaseType.easeOutBounce));
         }
         expText.text = expAtCurrentLevel + "/" + maxExpAtCurrentLevel;
 
@@ -92,7 +92,7 @@ public class LevelManager : MonoBehaviour
         levelText.text = level + string.Empty;
         expText.text = expAtCurrentLevel + "/" + maxExpAtCurrentLevel;
 
-        expSlideImage.fillAmount = (float)expAtCurrentLevel / (float)maxExpAtCurrentLevel;
+        expSlideImage.fillAmount = (float)expAtCurrentLevel / maxExpAtCurrentLevel;
     }
 
     private void Update()
@@ -113,6 +113,6 @@ public class LevelManager : MonoBehaviour
         levelAndExp(totalExp);
         thongBaoLenLevel.GetComponentInChildren<Text>().text = "Congratulations! You're at level " + level + "!";
         thongBaoLenLevel.SetActive(true);
-        iTween.ScaleTo(thongBaoLenLevel.gameObject, iTween.Hash("scale", new Vector3(1f, 0.8f, 1f), "time", 0.25f, "easetype", iTween.EaseType.easeOutBounce));
+        iTween.ScaleTo(thongBaoLenLevel, iTween.Hash("scale", new Vector3(1f, 0.8f, 1f), "time", 0.25f, "easetype", iTween.EaseType.easeOutBounce));
     }
 }

@@ -120,7 +120,7 @@ public class MayMoc : MonoBehaviour, IExpand, ISave
                     // Finished items are stacked with a small diagonal offset per item already
                     // shown.
                     SanPhamCanLam temp = Instantiate<SanPhamCanLam>(getSpcl(cacsphoanthien[i]), sphtPos, false);
-                    temp.transform.position = sphtPos.transform.position + new Vector3(0.15f * spHoanThienList.Count, 0.05f * spHoanThienList.Count, 0f);
+                    temp.transform.position = sphtPos.position + new Vector3(0.15f * spHoanThienList.Count, 0.05f * spHoanThienList.Count, 0f);
                     spHoanThienList.Add(temp);
                 }
             }
@@ -372,7 +372,7 @@ public class MayMoc : MonoBehaviour, IExpand, ISave
             if (currentSPCL.ThoiGianConLai <= 0)
             {
                 SanPhamCanLam temp = Instantiate<SanPhamCanLam>(currentSPCL, sphtPos, false);
-                temp.transform.position = sphtPos.transform.position + new Vector3(0.15f * spHoanThienList.Count, 0.05f * spHoanThienList.Count, 0f);
+                temp.transform.position = sphtPos.position + new Vector3(0.15f * spHoanThienList.Count, 0.05f * spHoanThienList.Count, 0f);
                 spHoanThienList.Add(temp);
                 // Remove drops the first matching entry, and that is the head.
                 spclList.Remove(currentSPCL);

@@ -36,7 +36,7 @@ public class OpenCloseShop : MonoBehaviour
 
     public void close()
     {
-        iTween.ScaleTo(shop.gameObject, new Vector3(1.1f,1.1f,1f),0.2f);
+        iTween.ScaleTo(shop, new Vector3(1.1f,1.1f,1f),0.2f);
         // Both coroutines start at once: the shrink begins at 0.2 s, once the 0.2 s grow is done,
         // and the panel is turned off at 0.28 s.
         StartCoroutine(wfs());
@@ -56,7 +56,7 @@ public class OpenCloseShop : MonoBehaviour
     IEnumerator wfs()
     {
         yield return new WaitForSeconds(0.2f);
-        iTween.ScaleTo(shop.gameObject, new Vector3(0.5f, 0.5f, 1f), 0.2f);
-        iTween.MoveTo(shop.gameObject, new Vector3(2791.68f, 335f, 0f), 0.2f);
+        iTween.ScaleTo(shop, new Vector3(0.5f, 0.5f, 1f), 0.2f);
+        iTween.MoveTo(shop, new Vector3(2791.68f, 335f, 0f), 0.2f);
     }
 }

@@ -36,7 +36,7 @@ public class OptionsSwap : MonoBehaviour {
                 g.SetActive(false);
             }
             obj.SetActive(true);
-            iTween.ScaleFrom(obj.gameObject, new Vector3(0.95f, 0.95f, 1f), 0.2f);
+            iTween.ScaleFrom(obj, new Vector3(0.95f, 0.95f, 1f), 0.2f);
             foreach (Button b in buttons)
             {
                 b.interactable = true;

@@ -29,7 +29,7 @@ public class PanelSell : MonoBehaviour
     {
         CalculateCircular = 0;
         SoundController.Instance.playsound(1);
-        iTween.ScaleTo(DailogSell.gameObject, iTween.Hash("scale", new Vector3(0.4f, 0.4f, 0), "time", 0.5f, "easetype", iTween.EaseType.easeOutBounce));
+        iTween.ScaleTo(DailogSell, iTween.Hash("scale", new Vector3(0.4f, 0.4f, 0), "time", 0.5f, "easetype", iTween.EaseType.easeOutBounce));
         Invoke("Caculate", 0.1f);
     }
     void Caculate()
@@ -39,14 +39,14 @@ public class PanelSell : MonoBehaviour
         amout = NhaKhoManager.Instance.getItem(nameItems[ItemRd]);
         if (amout >= 2)
         {
-            items.GetComponent<Image>().sprite = ImgItemsShow[ItemRd];
-            textShow.GetComponent<Text>().text = ""+texxt[1];
+            items.sprite = ImgItemsShow[ItemRd];
+            textShow.text = texxt[1];
             // The maximum is excluded, so nb is amout-1 or amout. With 5 stored, the offer is 4 or
             // 5.
             nb = Random.Range(amout - 1, amout + 1);
             
-            numBer.GetComponent<Text>().text = "" + nb;
-            nbGold.GetComponent<Text>().text = "" + prices[ItemRd] * nb;
+            numBer.text = "" + nb;
+            nbGold.text = "" + prices[ItemRd] * nb;
             YesSell = true;
         }
         // After nine empty draws in a row the dialog shows texxt[0] and hides objBandc.
@@ -60,7 +60,7 @@ public class PanelSell : MonoBehaviour
             else
             {
                 YesSell = false;
-                textShow.GetComponent<Text>().text = "" + texxt[0];
+                textShow.text = texxt[0];
                 objBandc.SetActive(false);
             }
         }
@@ -68,10 +68,10 @@ public class PanelSell : MonoBehaviour
         {
             YesSell = true;
             nb = 1;
-            textShow.GetComponent<Text>().text = "" + texxt[1];
-            items.GetComponent<Image>().sprite = ImgItemsShow[ItemRd];
-            numBer.GetComponent<Text>().text = "" + nb;
-            nbGold.GetComponent<Text>().text = "" + prices[ItemRd];
+            textShow.text = texxt[1];
+            items.sprite = ImgItemsShow[ItemRd];
+            numBer.text = "" + nb;
+            nbGold.text = "" + prices[ItemRd];
         }
     }
     /// <summary>

@@ -81,7 +81,7 @@ public class TrangTraiVatNuoi : MonoBehaviour, ISave
                 {
                     if (cacVatNuoiDangNuoi.Count > 0)
                     {
-                        ui.gameObject.SetActive(true);
+                        ui.SetActive(true);
                         CameraController.Instance.setCurrentHiddenUI(ui);
                         CameraController.Instance.forcusTo(this.transform.position + new Vector3(-onGroundItem.chieuCao * 0.472f, 0, 0));
                         

@@ -43,7 +43,7 @@ public class TutorialController : MonoBehaviour {
         }
         else
         {
-            Destroy(character.gameObject);
+            Destroy(character);
             // Assumes every starting plot shares this one parent.
             Destroy(startCacODat[0].transform.parent.gameObject);
         }
@@ -73,7 +73,7 @@ public class TutorialController : MonoBehaviour {
             character.SetActive(false);
         }
         else if (s8) {
-            Destroy(character.gameObject);
+            Destroy(character);
         }
     }
     bool s1 = false;

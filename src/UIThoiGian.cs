@@ -53,7 +53,7 @@ public class UIThoiGian : MonoBehaviour
         
 
         // 30 seconds left of 120 gives fill 0.75. maxFillTime must not be zero.
-        fillImage.fillAmount = 1f - ((float)currentLeftTime) / ((float)maxFillTime);
+        fillImage.fillAmount = 1f - (float)currentLeftTime / maxFillTime;
         nameText.text = name;
 
         

@@ -12,7 +12,7 @@ public class loadingg : MonoBehaviour
     }
     void xog()
     {
-        Destroy(load.gameObject);
+        Destroy(load);
         Destroy(gameObject);
     }
     void Update()
