@@ -336,10 +336,7 @@ public class CameraController : MonoBehaviour
                         if (dragDistance > 0.3f)
                         {
                             SoundController.Instance.playsound(1);
-                            GameObject g = Instantiate(currentShopItemClick.prefab);
-
-
-                            target = g;
+                            target = Instantiate(currentShopItemClick.prefab);
                             GameManagment.Instance.stableCanvas.GetComponent<OpenCloseShop>().shop.SetActive(false);
                             currentShopItemClick = null;
                         }

@@ -139,8 +139,7 @@ public class ControllerCustomer : MonoBehaviour
         // The boat is moved back to pos1 while hidden, so the next arrival starts from there.
         thuyen.transform.position = new Vector2(pos1.position.x, pos1.position.y);
         // The integer range gives a wait of 3 or 4 seconds.
-        int rdtimenext = Random.Range(3, 5);
-        yield return new WaitForSeconds(rdtimenext);
+        yield return new WaitForSeconds(Random.Range(3, 5));
         thuyentoi();
     }
     IEnumerator CustomerOutBroat()
@@ -188,7 +187,6 @@ public class ControllerCustomer : MonoBehaviour
     void randomCustomerOut()
     {
         // The next customer follows 3 to 9 seconds later.
-        int rd = Random.Range(3, 10);
-        Invoke("LetGoSell", rd);
+        Invoke("LetGoSell", Random.Range(3, 10));
     }
 }

@@ -26,7 +26,7 @@ public class CuaDrag : MonoBehaviour
             GetComponent<SpriteRenderer>().enabled = false;
             GetComponent<Collider2D>().enabled = false;
             transform.position = col.transform.position;
-            GameObject g = Instantiate(donggoo, transform.position, Quaternion.identity);
+            Instantiate(donggoo, transform.position, Quaternion.identity);
 
 
             col.GetComponent<Cay>().chatCay();

@@ -100,8 +100,7 @@ public class Currency : MonoBehaviour
     {
         // One diamond per started 240 seconds, at least 1: 0 s costs 1, 239 s costs 1, 240 s costs
         // 2.
-        int cost = second / 240 + 1;
-        return cost;
+        return second / 240 + 1;
     }
 
     public int DiamondInsteadGold(int goldAmout)

@@ -234,10 +234,9 @@ public class DatTrongCay : MonoBehaviour, ISU, ISave
                 nextTime = Time.time + 1.0f;
                 if (cayDangTrong != null)
                 {
-                    bool coliBi = cayDangTrong.process();
                     // process returns false once ripe, which stops further refreshes until
                     // replanted or reloaded.
-                    if (!coliBi)
+                    if (!cayDangTrong.process())
                     {
                         updating = false;
                     }

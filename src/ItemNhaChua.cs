@@ -21,7 +21,6 @@ public class ItemNhaChua : MonoBehaviour {
         }
         else
         {
-            int diamondCost = Currency.Instance.getHgDiamondCost(itemName) * 3;
             gameObject.SetActive(false);
         }
     }

@@ -134,10 +134,9 @@ public class MayMoc : MonoBehaviour, IExpand, ISave
         SanPhamCanLam spcl = getSpcl(tsp);
         if(spcl!=null)
         {
-            bool con = spcl.kiemTraNguyenLieu();
             // Materials are checked and taken only when a slot is free, so a full queue never
             // consumes stock.
-            if (con && spclList.Count < slot)
+            if (spcl.kiemTraNguyenLieu() && spclList.Count < slot)
             {
                 spcl.layNguyenLieu();
                 spclList.Add(spcl);
@@ -199,8 +198,7 @@ public class MayMoc : MonoBehaviour, IExpand, ISave
             // room.
             if (spHoanThienList.Count > 0)
             {
-                bool nhan = spHoanThienList[0].nhanSP();
-                if (nhan)
+                if (spHoanThienList[0].nhanSP())
                 {
                     spHoanThienList.RemoveAt(0);
                 }
@@ -274,8 +272,7 @@ public class MayMoc : MonoBehaviour, IExpand, ISave
     {
         // Follows with producing so a sped-up item finishes right away instead of on the next
         // tick.
-        bool thanhcong = isu.speedUp();
-        if (thanhcong)
+        if (isu.speedUp())
         {
             producing();
             save();

@@ -50,8 +50,7 @@ public class NhanVatGenerator : MonoBehaviour
         {
             for(int i =0; i<so;i++)
             {
-                bool hien = ShopBanHang.Instance.khachDenMuaHang();
-                if(!hien)
+                if(!ShopBanHang.Instance.khachDenMuaHang())
                 {
                     break;
                 }

@@ -106,8 +106,7 @@ public class OnGroundItem : MonoBehaviour,ISU {
 	public void loadData(long tdxd){
 		daMua = true;
 		thoiDiemXayDung = tdxd;
-		bool b = getXayDungXong ();
-		if (b) {
+		if (getXayDungXong ()) {
 			enableXayDungAnim (false);
 		} else {
 			enableXayDungAnim (true);

@@ -68,8 +68,7 @@ public class UIMayMoc : MonoBehaviour
     private void buySlot()
     {
         SoundController.Instance.playsound(0);
-        bool kq = maymoc.expand();
-        if (kq)
+        if (maymoc.expand())
         {
             reloadUI();
         }

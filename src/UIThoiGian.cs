@@ -25,8 +25,7 @@ public class UIThoiGian : MonoBehaviour
     void speedUp()
     {
         SoundController.Instance.playsound(0);
-        bool b = isu.speedUp();
-        if (b)
+        if (isu.speedUp())
         {
             // The panel removes itself only when speedUp reports success.
             Destroy(gameObject);

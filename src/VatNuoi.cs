@@ -23,8 +23,7 @@ public abstract class VatNuoi : MonoBehaviour, ISU {
             // Example: fed at T with thoiGianThuHoach 300, at T+120 this returns 180.
             long m = thoiDiemThuHoach - System.DateTime.Now.Ticks/TimeSpan.TicksPerSecond;
             if(m > 0){
-                int t_g_c_l = (int)m;
-                return t_g_c_l;
+                return (int)m;
             }else{
                 return 0;
             }   
@@ -98,8 +97,7 @@ public abstract class VatNuoi : MonoBehaviour, ISU {
     {
         if (!dachoan)
         {
-            bool daChoAn = AChoAn();
-            if (daChoAn)
+            if (AChoAn())
             {
                 GetComponent<AudioSource>().Play();
                 thoiDiemChoAn = System.DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
@@ -120,8 +118,7 @@ public abstract class VatNuoi : MonoBehaviour, ISU {
             // touch does nothing.
             if (ThoiGianConLai <= 0)
             {
-                bool aT = AThuHoach();
-                if (aT)
+                if (AThuHoach())
                 {
                     dachoan = false;
                     anim.AnimationName = animList.doi;
