@@ -388,7 +388,7 @@ public class CameraController : MonoBehaviour
                         // trangTraiTag.
                         if (hit.collider != null && hit.collider.tag == target.GetComponent<VatNuoiDrag>().trangTraiTag)
                         {
-                            hit.collider.GetComponent<TrangTraiVatNuoi>().muaMatNuoi();
+                            hit.collider.GetComponent<TrangTraiVatNuoi>().muaVatNuoi();
                         }
                     }
                     else if (target.GetComponent<SPCLDrag>() != null)

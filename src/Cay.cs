@@ -30,7 +30,7 @@ public class Cay : MonoBehaviour
         }
         LevelManager.Instance.addExp(10);
         Currency.Instance.addGold(10);
-        ControllerSaverCay.caycay.luulai(id);
+        ControllerSaverCay.Instance.luulai(id);
         Destroy(gameObject, 2);
     }
     /// <summary>

@@ -9,15 +9,15 @@ using UnityEngine;
 public class ControllerSaverCay : MonoBehaviour
 {
 
-    public static ControllerSaverCay caycay;
+    public static ControllerSaverCay Instance;
     public GameObject[] cay;
     public int[] idcay;
     void Start()
     {
-        caycay = this;
-       StartCoroutine(haha());
+        Instance = this;
+       StartCoroutine(tailai());
     }
-    IEnumerator haha()
+    IEnumerator tailai()
     {
         yield return new WaitForSeconds(4.01f);
         for (int i = 0; i < cay.Length; i++)

@@ -2,12 +2,12 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 public class Home_BoxExit : MonoBehaviour {
-    public static Home_BoxExit boxbox; //box Box bat on thoat thi them prefabs
+    public static Home_BoxExit Instance; //box Box bat on thoat thi them prefabs
     private GameObject boxExit; // box Exit
     private GameObject obj; // Cuoi cung cung phai destroy
 	// Use this for initialization
 	void Start () {
-        boxbox = this;
+        Instance = this;
         boxExit = Resources.Load("BoxExit")as GameObject;
 	}
     //update trong void nay bau moi lan bam escape 

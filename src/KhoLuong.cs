@@ -29,9 +29,9 @@ public class KhoLuong : MonoBehaviour
     void close()
     {
         SoundController.Instance.playsound(0);
-        StartCoroutine(Example());
+        StartCoroutine(delayClose());
     }
-    IEnumerator Example()
+    IEnumerator delayClose()
     {
         yield return new WaitForSeconds(0.02f);
         gameObject.SetActive(false);

@@ -81,7 +81,7 @@ public class MayMoc : MonoBehaviour, IExpand, ISave
 
     public void save()
     {
-        saveload.SaveTrangTrai(onGroundItem, this);
+        saveload.SaveMayMoc(onGroundItem, this);
     }
 
     public void loadData(string saveName)

@@ -8,7 +8,7 @@ public class SaveLoadMayMoc : MonoBehaviour {
 	/// <summary>
 	/// Writes one machine's state to a file named by its save name, replacing any earlier one.
 	/// </summary>
-	public void SaveTrangTrai(OnGroundItem ongroundItem,MayMoc maymoc){
+	public void SaveMayMoc(OnGroundItem ongroundItem,MayMoc maymoc){
 		BinaryFormatter bf = new BinaryFormatter ();
 		FileStream file = new FileStream (Application.persistentDataPath+ongroundItem.saveName + ".sav", FileMode.Create);
 		MayMocData data = new MayMocData (ongroundItem, maymoc);

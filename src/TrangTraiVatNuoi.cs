@@ -32,7 +32,7 @@ public class TrangTraiVatNuoi : MonoBehaviour, ISave
 
 
 
-    public void muaMatNuoi()
+    public void muaVatNuoi()
     {
 
         if (this.onGroundItem.getXayDungXong() && this.cacVatNuoiDangNuoi.Count < this.cacVatNuoi.Length)
