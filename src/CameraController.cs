@@ -27,7 +27,7 @@ public class CameraController : MonoBehaviour
     float targetZoom;
     GameObject currentHiddenUI;
     GameObject currentHiddenUI2;
-    GameObject currenDestoyUI;
+    GameObject currentDestroyUI;
     GameObject currentDestroyUI2;
     GameObject currentHiddenUI3;
     public static CameraController Instance
@@ -65,9 +65,9 @@ public class CameraController : MonoBehaviour
         {
             currentHiddenUI.SetActive(false);
         }
-        if (currenDestoyUI != null)
+        if (currentDestroyUI != null)
         {
-            Destroy(currenDestoyUI);
+            Destroy(currentDestroyUI);
         }
         if (currentHiddenUI3 != null)
         {
@@ -108,15 +108,15 @@ public class CameraController : MonoBehaviour
         {
             currentHiddenUI.SetActive(false);
         }
-        if (currenDestoyUI != null)
+        if (currentDestroyUI != null)
         {
-            Destroy(currenDestoyUI);
+            Destroy(currentDestroyUI);
         }
         if (currentHiddenUI3 != null)
         {
             currentHiddenUI3.SetActive(false);
         }
-        currenDestoyUI = ui;
+        currentDestroyUI = ui;
     }
     /// <summary>
     /// Unlike slot 1, this leaves the hidden slot 1 untouched.
@@ -223,14 +223,14 @@ public class CameraController : MonoBehaviour
                 }
                 // Destroy popups close only on a tap that is off the UI and whose selected control
                 // is not inside them.
-                if (currenDestoyUI != null)
+                if (currentDestroyUI != null)
                 {
                     if (!EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
                     {
-                        if (EventSystem.current.currentSelectedGameObject == null || (EventSystem.current.currentSelectedGameObject != null && !EventSystem.current.currentSelectedGameObject.transform.IsChildOf(currenDestoyUI.transform)))
+                        if (EventSystem.current.currentSelectedGameObject == null || (EventSystem.current.currentSelectedGameObject != null && !EventSystem.current.currentSelectedGameObject.transform.IsChildOf(currentDestroyUI.transform)))
                         {
-                            Destroy(currenDestoyUI);
-                            currenDestoyUI = null;
+                            Destroy(currentDestroyUI);
+                            currentDestroyUI = null;
                         }
                     }
                 }

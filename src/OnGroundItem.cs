@@ -33,7 +33,7 @@ public class OnGroundItem : MonoBehaviour,ISU {
 	private int rotate = 1;
 
 	private string previousHitODatName;
-	private ODat hitODat, curerntHitODat;
+	private ODat hitODat, currentHitODat;
 	private int order;
 	private List<ODat> currentCacODatAnhHuong = new List<ODat>();
 	private List<ODat> myCacODatAnhHuong = new List<ODat>();
@@ -174,31 +174,31 @@ public class OnGroundItem : MonoBehaviour,ISU {
 		RaycastHit2D hit = Physics2D.Raycast (this.transform.position, Vector2.down, 0.1f);
 		if (hit.collider != null && hit.collider.gameObject.layer == LayerMask.NameToLayer("MatDat")) {
 			currentCacODatAnhHuong.Clear ();
-			curerntHitODat = hit.transform.GetComponent<ODat> ();
+			currentHitODat = hit.transform.GetComponent<ODat> ();
 			// z of -1 keeps the item in front of the ground tile.
 			this.transform.position = hit.transform.position + new Vector3 (0, 0, -1);
 			if (this.GetComponent<SpriteRenderer> () != null) {
 				// Draw order is minus the tile id, so higher ids draw behind. The construction
 				// object and part2 draw 2 above, the selection 1 below.
-				GetComponent<SpriteRenderer> ().sortingOrder = -curerntHitODat.getId ();
+				GetComponent<SpriteRenderer> ().sortingOrder = -currentHitODat.getId ();
 			} else {
-				this.GetComponentInChildren<MeshRenderer> ().sortingOrder = -curerntHitODat.getId ();
+				this.GetComponentInChildren<MeshRenderer> ().sortingOrder = -currentHitODat.getId ();
 			}
 			if (xayDungObj != null) {
-				xayDungObj.GetComponent<MeshRenderer> ().sortingOrder = -curerntHitODat.getId () + 2;
+				xayDungObj.GetComponent<MeshRenderer> ().sortingOrder = -currentHitODat.getId () + 2;
 			}
 			if (selection != null) {
-				selection.GetComponent<SpriteRenderer> ().sortingOrder = -curerntHitODat.getId () - 1;
+				selection.GetComponent<SpriteRenderer> ().sortingOrder = -currentHitODat.getId () - 1;
 			}
 			previousHitODatName = hit.collider.name;
 			if (part2 != null) {
-				part2.GetComponent<SpriteRenderer> ().sortingOrder = -curerntHitODat.getId () + 2;
+				part2.GetComponent<SpriteRenderer> ().sortingOrder = -currentHitODat.getId () + 2;
 			}
 			if (vatNuoiParent != null) {
 				foreach (Transform child in vatNuoiParent) {
 					// Animals keep their own offset from startOrder relative to the pen, plus 1 so
 					// they draw above it.
-					child.GetComponent<MeshRenderer> ().sortingOrder = child.GetComponent<AnimalIdleAnimation> ().startOrder - curerntHitODat.getId () + 1;
+					child.GetComponent<MeshRenderer> ().sortingOrder = child.GetComponent<AnimalIdleAnimation> ().startOrder - currentHitODat.getId () + 1;
 				}
 			}
 		}
@@ -216,7 +216,7 @@ public class OnGroundItem : MonoBehaviour,ISU {
 		decideDrag ();
 		setupFirstFrame ();
 		drag ();
-		addToCacODatAnhHuong (curerntHitODat);
+		addToCacODatAnhHuong (currentHitODat);
 		StartCoroutine (waitForColliders ());
 	}
 
@@ -308,13 +308,13 @@ public class OnGroundItem : MonoBehaviour,ISU {
 			// tile list the triggers refill.
 			if (hit.collider != null && hit.collider.gameObject.layer == LayerMask.NameToLayer ("MatDat") && previousHitODatName != hit.collider.name) {
 				currentCacODatAnhHuong.Clear ();
-				curerntHitODat = hit.transform.GetComponent<ODat> ();
+				currentHitODat = hit.transform.GetComponent<ODat> ();
 				CameraController.Instance.setMove (false);
 				this.transform.position = hit.transform.position + new Vector3 (0, 0, -0.01f);
 				if (sprr != null) {
-					sprr.sortingOrder = -curerntHitODat.getId ();
+					sprr.sortingOrder = -currentHitODat.getId ();
 				} else {
-					mesh.sortingOrder = -curerntHitODat.getId ();
+					mesh.sortingOrder = -currentHitODat.getId ();
 				}
 				previousHitODatName = hit.collider.name;
 			}
@@ -358,24 +358,24 @@ public class OnGroundItem : MonoBehaviour,ISU {
 			}
 
 			if (sprr != null) {
-				sprr.sortingOrder = -curerntHitODat.getId ();
+				sprr.sortingOrder = -currentHitODat.getId ();
 			} else {
-				mesh.sortingOrder = -curerntHitODat.getId ();
+				mesh.sortingOrder = -currentHitODat.getId ();
 			}
 			if (xayDungObj != null) {
-				xayDungObj.GetComponent<MeshRenderer> ().sortingOrder = 		-curerntHitODat.getId () + 2;
+				xayDungObj.GetComponent<MeshRenderer> ().sortingOrder = 		-currentHitODat.getId () + 2;
 			}
 			if (selection != null) {
-				selection.GetComponent<SpriteRenderer> ().sortingOrder = -curerntHitODat.getId () - 1;
+				selection.GetComponent<SpriteRenderer> ().sortingOrder = -currentHitODat.getId () - 1;
 			}
 
-			this.transform.position = curerntHitODat.transform.position + new Vector3 (0, 0, -1);
+			this.transform.position = currentHitODat.transform.position + new Vector3 (0, 0, -1);
 			if (part2 != null) {
-				part2.GetComponent<SpriteRenderer> ().sortingOrder = -curerntHitODat.getId () + 2;
+				part2.GetComponent<SpriteRenderer> ().sortingOrder = -currentHitODat.getId () + 2;
 			}
 			if (vatNuoiParent != null) {
 				foreach (Transform child in vatNuoiParent) {
-					child.GetComponent<MeshRenderer> ().sortingOrder = child.GetComponent<AnimalIdleAnimation> ().startOrder - curerntHitODat.getId () + 1;
+					child.GetComponent<MeshRenderer> ().sortingOrder = child.GetComponent<AnimalIdleAnimation> ().startOrder - currentHitODat.getId () + 1;
 				}
 			}
 		}
@@ -447,7 +447,7 @@ public class OnGroundItem : MonoBehaviour,ISU {
 					Destroy (this.gameObject);
 				}
 			}
-			hitODat = curerntHitODat;
+			hitODat = currentHitODat;
 			if (myCacODatAnhHuong != null) {
 				foreach (ODat a in myCacODatAnhHuong) {
 					a.setUse (false);
