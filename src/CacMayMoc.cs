@@ -44,14 +44,14 @@ public class CacMayMoc : MonoBehaviour {
 			cacMayMocNameList = data.dtcNames.OfType<string>().ToList ();
 
 			file.Close ();
-			foreach (string mayMocsN in cacMayMocNameList) {
+			foreach (string mayMocName in cacMayMocNameList) {
 				// The part before '@' is the item name and picks the prefab. Names with no known
 				// prefab are skipped and their saved state is not loaded.
-				string[] strr = mayMocsN.Split (new char[]{ '@' });
-				MayMoc used = GameManagment.Instance.getMayMocPrefab (strr [0]);
-				if (used != null) {
-					MayMoc mmoc = Instantiate (used, this.transform, false);
-					mmoc.loadData (mayMocsN);
+				string[] dataEachMayMoc = mayMocName.Split (new char[]{ '@' });
+				MayMoc mayMocPrefab = GameManagment.Instance.getMayMocPrefab (dataEachMayMoc [0]);
+				if (mayMocPrefab != null) {
+					MayMoc mayMocObj = Instantiate (mayMocPrefab, this.transform, false);
+					mayMocObj.loadData (mayMocName);
 				}
 			}
 		}else{

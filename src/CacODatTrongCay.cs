@@ -50,10 +50,10 @@ public class CacODatTrongCay : MonoBehaviour {
 			cacODatNameList = data.dtcNames.OfType<string>().ToList();
 
 			file.Close ();
-			foreach (string dotN in cacODatNameList) {
+			foreach (string odatName in cacODatNameList) {
 				// Each plot prefab loads its own state from the file named by its save name.
-				DatTrongCay dottc = Instantiate (GameManagment.Instance.datTrongCayPrefab, this.transform, false);
-				dottc.loadData(dotN);
+				DatTrongCay datTrongCayObj = Instantiate (GameManagment.Instance.datTrongCayPrefab, this.transform, false);
+				datTrongCayObj.loadData(odatName);
 			}
 		}else{
 		}

@@ -46,14 +46,14 @@ public class CacTrangTrai : MonoBehaviour {
 			cacTrangTraiNameList = data.dtcNames.OfType<string>().ToList ();
 
 			file.Close ();
-			foreach (string ttsN in cacTrangTraiNameList) {
+			foreach (string trangTraiName in cacTrangTraiNameList) {
 				// The text before '@' picks the prefab. An unknown prefab name is skipped quietly,
 				// and its state file is never read.
-				string[] strr = ttsN.Split (new char[]{ '@' });
-				TrangTraiVatNuoi used = GameManagment.Instance.getTrangTraiPrefab (strr [0]);
-				if (used != null) {
-					TrangTraiVatNuoi ttvn = Instantiate (used, this.transform, false);
-					ttvn.loadData (ttsN);
+				string[] dataEachTrangTrai = trangTraiName.Split (new char[]{ '@' });
+				TrangTraiVatNuoi trangTraiPrefab = GameManagment.Instance.getTrangTraiPrefab (dataEachTrangTrai [0]);
+				if (trangTraiPrefab != null) {
+					TrangTraiVatNuoi trangTraiObj = Instantiate (trangTraiPrefab, this.transform, false);
+					trangTraiObj.loadData (trangTraiName);
 				}
 			}
 		}else{

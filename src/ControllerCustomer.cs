@@ -26,12 +26,12 @@ public class ControllerCustomer : MonoBehaviour
     /// <summary>
     /// Pool of customers not yet sent on this trip. It is refilled when empty.
     /// </summary>
-    private ArrayList myAL = new ArrayList();
+    private ArrayList customerPool = new ArrayList();
     /// <summary>
-    /// bienmax must equal myAL.Count so Random.Range(0, bienmax) stays in range. The reset to 3
-    /// assumes nguoikhack has three entries.
+    /// customerPoolCount must equal customerPool.Count so Random.Range(0, customerPoolCount) stays
+    /// in range. The reset to 3 assumes nguoikhack has three entries.
     /// </summary>
-    int bienmax = 3;
+    int customerPoolCount = 3;
     int nbCustomerDownbroat;
     void Start()
     {
@@ -40,7 +40,7 @@ public class ControllerCustomer : MonoBehaviour
 
         for(int i=0;i<nguoikhack.Length;i++)
         {
-            myAL.Add(nguoikhack[i]);
+            customerPool.Add(nguoikhack[i]);
         }
 
     }
@@ -163,24 +163,24 @@ public class ControllerCustomer : MonoBehaviour
     /// </summary>
     void LetGoSell()
     {
-        if (myAL.Count > 0)
+        if (customerPool.Count > 0)
         {
-            int i = Random.Range(0, bienmax);
-            dcchon = myAL[i] as GameObject;
+            int i = Random.Range(0, customerPoolCount);
+            dcchon = customerPool[i] as GameObject;
             // idvao comes from the customer's own index, not its pool position, because the pool
             // shrinks.
             idvao = dcchon.GetComponent<TouchCustomers>().index;
-            myAL.RemoveAt(i);
-            bienmax--;
+            customerPool.RemoveAt(i);
+            customerPoolCount--;
             customerIn();
             randomCustomerOut();
         }
         else
         {
-            bienmax = 3;
+            customerPoolCount = 3;
             for (int i = 0; i < nguoikhack.Length; i++)
             {
-                myAL.Add(nguoikhack[i]);
+                customerPool.Add(nguoikhack[i]);
             }
         }
     }

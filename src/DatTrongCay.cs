@@ -138,12 +138,12 @@ public class DatTrongCay : MonoBehaviour, ISU, ISave
                                 }
                                 else
                                 {
-                                    GameObject tmp = Instantiate(GameManagment.Instance.uiThuHoachLuongThuc, GameManagment.Instance.stableCanvas.transform, false);
+                                    GameObject uiThuHoach = Instantiate(GameManagment.Instance.uiThuHoachLuongThuc, GameManagment.Instance.stableCanvas.transform, false);
                                     // Reparents under the fifth child of the stable canvas, so
                                     // that child must exist.
-                                    tmp.transform.SetParent(GameManagment.Instance.stableCanvas.transform.GetChild(4));
-                                    tmp.GetComponent<RectTransform>().localPosition = (Camera.main.WorldToScreenPoint(this.transform.position + new Vector3(-1f, 0.4f, 0)) - new Vector3(Screen.width / 2, Screen.height / 2, -Camera.main.transform.position.z)) / CameraController.Instance.scaleFactor;
-                                    CameraController.Instance.setCurrentDestroyUI(tmp);
+                                    uiThuHoach.transform.SetParent(GameManagment.Instance.stableCanvas.transform.GetChild(4));
+                                    uiThuHoach.GetComponent<RectTransform>().localPosition = (Camera.main.WorldToScreenPoint(this.transform.position + new Vector3(-1f, 0.4f, 0)) - new Vector3(Screen.width / 2, Screen.height / 2, -Camera.main.transform.position.z)) / CameraController.Instance.scaleFactor;
+                                    CameraController.Instance.setCurrentDestroyUI(uiThuHoach);
                                 }
                             }
                             else
@@ -291,10 +291,10 @@ public class DatTrongCay : MonoBehaviour, ISU, ISave
     {
         if (cayDangTrong.getThoiGianConLai > 0)
         {
-            int tmp = Currency.Instance.getDiamondCost(cayDangTrong.getThoiGianConLai);
-            if (tmp <= Currency.Instance.Diamond)
+            int cost = Currency.Instance.getDiamondCost(cayDangTrong.getThoiGianConLai);
+            if (cost <= Currency.Instance.Diamond)
             {
-                Currency.Instance.addDiamond(-tmp);
+                Currency.Instance.addDiamond(-cost);
                 cayDangTrong.setThoiGianConLaiToZero();
                 // Refreshes at once so the ripe sprite appears without waiting for the next tick.
                 cayDangTrong.process();

@@ -151,13 +151,13 @@ public class OnGroundItem : MonoBehaviour,ISU {
 	/// nothing, if the build is already done or the player lacks diamonds.
 	/// </summary>
 	public bool speedUp(){
-		int g = Currency.Instance.getDiamondCost (thoiGianXayDungConLai);
-		if (g <= Currency.Instance.Diamond && !xayDungXong) {
+		int cost = Currency.Instance.getDiamondCost (thoiGianXayDungConLai);
+		if (cost <= Currency.Instance.Diamond && !xayDungXong) {
 			// Moves the start back by the full build time, so the saved state also reads as
 			// finished after a reload.
 			thoiDiemXayDung = System.DateTime.Now.Ticks/System.TimeSpan.TicksPerSecond - thoiGianXayDung;
 			xayDungXong = true;
-			Currency.Instance.addDiamond(-g);
+			Currency.Instance.addDiamond(-cost);
 			enableXayDungAnim (false);
 			IS.save ();
 			return true;

@@ -28,15 +28,15 @@ public class OptionsSwap : MonoBehaviour {
 
         // Buttons and panels pair up by index, so both lists must keep the same order, and btn's
         // name must match an entry in buttons.
-        GameObject obj = panels[buttons.FindIndex((o) => o.name == btn.name)];
-        if (panels.Contains(obj))
+        GameObject panel = panels[buttons.FindIndex((o) => o.name == btn.name)];
+        if (panels.Contains(panel))
         {
             foreach (GameObject g in panels)
             {
                 g.SetActive(false);
             }
-            obj.SetActive(true);
-            iTween.ScaleFrom(obj, new Vector3(0.95f, 0.95f, 1f), 0.2f);
+            panel.SetActive(true);
+            iTween.ScaleFrom(panel, new Vector3(0.95f, 0.95f, 1f), 0.2f);
             foreach (Button b in buttons)
             {
                 b.interactable = true;

@@ -85,8 +85,8 @@ public class TrangTraiVatNuoi : MonoBehaviour, ISave
                         CameraController.Instance.setCurrentHiddenUI(ui);
                         CameraController.Instance.forcusTo(this.transform.position + new Vector3(-onGroundItem.chieuCao * 0.472f, 0, 0));
                         
-                        bool dd = false;
-                        bool chuaCanCarry = false;
+                        bool sanSangThuHoach = false;
+                        bool dangDoi = false;
 
                         // An animal whose timer has run out is ready to collect if it was fed, and
                         // still waiting for food otherwise; either kind switches on its own panel
@@ -97,18 +97,18 @@ public class TrangTraiVatNuoi : MonoBehaviour, ISave
                             {
                                 if (a.DaChoAn)
                                 {
-                                    dd = true;
+                                    sanSangThuHoach = true;
                                 }
                                 else
                                 {
-                                    chuaCanCarry = true;
+                                    dangDoi = true;
                                 }
                             }
                         }
 
                         // Child 1 is driven by fed animals and child 0 by unfed ones; the children
                         // of the UI prefab must keep this order.
-                        if (dd)
+                        if (sanSangThuHoach)
                         {
                             ui.transform.GetChild(1).GetComponent<LevelRequireManager>().setActive(true);
                         }
@@ -117,7 +117,7 @@ public class TrangTraiVatNuoi : MonoBehaviour, ISave
                             ui.transform.GetChild(1).GetComponent<LevelRequireManager>().setActive(false);
                         }
 
-                        if (chuaCanCarry)
+                        if (dangDoi)
                         {
                             ui.transform.GetChild(0).GetComponent<LevelRequireManager>().setActive(true);
                         }
