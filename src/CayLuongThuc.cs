@@ -65,13 +65,13 @@ public abstract class CayLuongThuc : MonoBehaviour
         {
             // A cast to int is fine for a remaining time, but it clamps at 0 once the harvest time
             // has passed.
-            int cot = (int)(thoiDiemThuHoach - (DateTime.Now.Ticks / TimeSpan.TicksPerSecond));
-            if (cot < 0)
+            int conLai = (int)(thoiDiemThuHoach - (DateTime.Now.Ticks / TimeSpan.TicksPerSecond));
+            if (conLai < 0)
             {
                 return 0;
             }
             else
-                return cot;
+                return conLai;
         }
     }
 

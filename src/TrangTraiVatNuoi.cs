@@ -231,12 +231,12 @@ public class TrangTraiVatNuoi : MonoBehaviour, ISave
                         // Animals bought later sit in cacVatNuoiDangNuoi in purchase order, not
                         // array order, so entry i can be restored onto a different animal than the
                         // one saved.
-                        string[] loadData = data.vatnuoiData[i].Split('@');
+                        string[] dataEachVatNuoi = data.vatnuoiData[i].Split('@');
                         if (!cacVatNuoi[i].gameObject.activeSelf)
                         {
                             cacVatNuoi[i].gameObject.SetActive(true);
                             this.cacVatNuoiDangNuoi.Add(cacVatNuoi[i]);
-                            cacVatNuoi[i].Load(Convert.ToBoolean(loadData[0]), long.Parse(loadData[1]));
+                            cacVatNuoi[i].Load(Convert.ToBoolean(dataEachVatNuoi[0]), long.Parse(dataEachVatNuoi[1]));
                         }
                     }
                 }
